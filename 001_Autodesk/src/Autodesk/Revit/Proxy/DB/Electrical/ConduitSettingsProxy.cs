@@ -1,0 +1,63 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+using Autodesk.Revit.Proxy.DB;
+using Autodesk.Revit.Proxy;
+using Autodesk.Revit.Proxy.Exceptions;
+
+namespace Autodesk.Revit.Proxy.DB.Electrical
+{
+    /// <summary>
+    /// Conduit settings element wrapper; adds no native state.
+    /// </summary>
+    internal class ConduitSettingsProxy : ElementProxy, IDisposable
+    {
+
+      private void ReleaseOnDispose()
+      {
+        this.ReleaseUnmanagedResources(true);
+      }
+
+      private void ReleaseOnFinalize()
+      {
+        this.ReleaseUnmanagedResources(false);
+      }
+
+      /// <summary>
+      /// Empty hook that runs ahead of the element base release.
+      /// </summary>
+      internal virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+      {
+      }
+
+      /// <summary>
+      /// The finally keeps base cleanup from being skipped by a throwing hook.
+      /// </summary>
+      [HandleProcessCorruptedStateExceptions]
+      protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+      {
+        if (disposing)
+        {
+          try
+          {
+            this.ReleaseOnDispose();
+          }
+          finally
+          {
+            base.Dispose(true);
+          }
+        }
+        else
+        {
+          try
+          {
+            this.ReleaseOnFinalize();
+          }
+          finally
+          {
+            base.Dispose(false);
+          }
+        }
+      }
+    }
+}

@@ -1,0 +1,15 @@
+namespace ElmeBex.Globalisation
+{
+    /// <summary>
+    /// Languages the application supports.
+    /// </summary>
+    public enum FHLangageCode
+    {
+        kEnglish,
+        kFrench,
+        kSpanish,
+        kItalian,
+        kGerman
+    }
+
+}
