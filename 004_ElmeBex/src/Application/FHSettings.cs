@@ -6,7 +6,7 @@ using System.Xml;
 using System.Windows;
 using ElmeBex.Maths;
 using ElmeBex.IO;
-using FHApplication;
+using static ElmeBex.Application.FHApplication;
 
 namespace ElmeBex.Application
 {

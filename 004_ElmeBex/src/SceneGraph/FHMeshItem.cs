@@ -70,9 +70,7 @@ namespace ElmeBex.SceneGraph
                 }
                 if (BackShader != null)
                 {
-                    // The back material is created from FrontShader even though only BackShader
-                    // was checked.
-                    mGeometry.BackMaterial = FrontShader.CreateBackMaterial();
+                    mGeometry.BackMaterial = BackShader.CreateBackMaterial();
                 }
                 // Adding the visual to the viewport makes the mesh visible and lets FindFromObject
                 // match hits on it.

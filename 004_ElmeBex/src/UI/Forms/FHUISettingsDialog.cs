@@ -13,6 +13,7 @@ namespace ElmeBex.UI.Forms
         /// </summary>
         public FHUISettingsDialog(string inDialogTitle, int inWidth, int inHeight, List<FHUIControl> inControls)
         {
+            InitializeComponent();
             SuspendLayout();
             mMainPanel = new TableLayoutPanel();
             mMainPanel.SuspendLayout();
