@@ -8,15 +8,11 @@ namespace BRIVAVIA
     using Autodesk.Revit.DB;
     using Autodesk.Revit.DB.Architecture;
     using Autodesk.Revit.UI;
-    using ElmeBex.Application.FHApplication;
+    using static ElmeBex.Application.FHApplication;
     using ElmeBex.Datas;
     using ElmeBex.IO;
     using ElmeBex.Quality;
     using RevitUtilities.App;
-    using RevitUtilities.Datas;
-    using RevitUtilities.Quantities;
-    using RevitUtilities.Filtering;
-    using RevitUtilities.Solids;
     using RevitUtilities.Tasks;
     using RevitUtilities.UI;
     using RevitUtilities.Commands;
@@ -28,7 +24,6 @@ namespace BRIVAVIA
     using System.Linq;
     using Autodesk.Revit.UI.Events;
     using Autodesk.Revit.Exceptions;
-    using RevitUtilities.Commands.Windows;
     using System.Windows.Threading;
     using Autodesk.Revit.DB.ExtensibleStorage;
 
@@ -148,7 +143,7 @@ namespace BRIVAVIA
             applicationSettings.UseVendorSubFolder = false; // our application folder name already have the name of the vendor
 
             // Startup fhRevit application
-            if (mFHRevitapplication.OnStartup(application, applicationSettings) != FHRevitApplication.FHStartUpResult.Success)
+            if (mFHRevitapplication.OnStartup(application, applicationSettings) != Result.Succeeded)
             {
                 // Returns Succeeded even when the helper fails to start, so Revit loads the add-in
                 // without a ribbon instead of reporting an error.

@@ -1176,8 +1176,8 @@ namespace BRIVAVIA
         }
 
         /// <summary>
-        /// Binds the shared definition to the walls category as a type parameter, then returns the
-        /// parameter that now appears on the type, or null.
+        /// Binds the shared definition to the category of the given type as a type parameter, then
+        /// returns the parameter that now appears on the type, or null.
         /// </summary>
         private Parameter CreateParameter(BRIVAVIAProperty inBrivaviaProperty, ElementType inRvtWallType, FHRevitSharedParameterAccessor inSharedParameterAccessor)
         {
@@ -1190,10 +1190,7 @@ namespace BRIVAVIA
 
 
 
-                BuiltInCategory rvtBuiltInCategory = BuiltInCategory.OST_Walls;
-
-
-                Category rvtCategory = RvtDocument.Settings.Categories.get_Item(rvtBuiltInCategory);
+                Category rvtCategory = inRvtWallType.Category;
                 bool bInsertion = false;
                 BindingMap bm = RvtDocument.ParameterBindings;
 

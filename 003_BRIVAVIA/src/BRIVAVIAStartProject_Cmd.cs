@@ -3,7 +3,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BRIVAVIA.Dialogs;
-using ElmeBex.Elements;
 using ElmeBex.Quality;
 using RevitUtilities.Commands;
 using System;

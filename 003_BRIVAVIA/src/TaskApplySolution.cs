@@ -50,9 +50,9 @@ namespace BRIVAVIA
 
             // Refreshes the open dialog, if any, after all solutions are applied, so it shows the
             // new model state.
-            if (BRIVAVIAStartProject.sCurrentDlg != null)
+            if (Commands.BRIVAVIAStartConfigurator.sCurrentDlg != null)
             {
-                BRIVAVIAStartProject.sCurrentDlg.UpdateSolutions();
+                Commands.BRIVAVIAStartConfigurator.sCurrentDlg.UpdateSolutions();
             }
 
         }

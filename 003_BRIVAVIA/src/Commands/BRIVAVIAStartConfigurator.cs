@@ -8,7 +8,6 @@ using RevitUtilities.Commands;
 using System;
 using Autodesk.Revit.DB;
 using System.IO;
-using static BRIVAVIA.BRIVAVIAApplication2;
 using System.Windows.Interop;
 
 namespace BRIVAVIA.Commands

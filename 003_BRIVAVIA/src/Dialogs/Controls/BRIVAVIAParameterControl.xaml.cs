@@ -823,7 +823,7 @@ namespace BRIVAVIA.Dialogs.Controls
 
                     foreach (string propVal in _allPropertyValues)
                     {
-                        parameter_cb.Items.Add(new FCBACBCheckableObject<string>("",propVal, true, true, false));
+                        parameter_cb.Items.Add(new FCBACBCheckableObject<string>(propVal,propVal, true, true, false));
                     }
                     // Selecting the header keeps "Filtrer..." as the closed text instead of a
                     // value.

@@ -177,10 +177,10 @@ namespace BRIVAVIA.Dialogs.Controls
         /// </summary>
         private void ReinitBtn_Click(object sender, RoutedEventArgs e)
         {
-            for(int i = 0; i < BRIVAVIAParameterGroup.Parameters.Count; i++)
+            foreach (BRIVAVIAParameterControl ParamControl in AllParameters)
             {
-                AllParameters[i].Clear();
-                AllParameters[i].SetData(BRIVAVIAParameterGroup.Parameters[i]);
+                ParamControl.Clear();
+                ParamControl.SetData(ParamControl.mBRIVAVIAParameter);
             }
 
             ParamControl_ValueChanged();
