@@ -304,7 +304,7 @@ namespace BRIVAVIA.Dialogs.Controls
 
         private void CBApplySolution_Checked(object sender, RoutedEventArgs e)
         {
-            // Only the Checked event is wired, so unticking does not reset the entry's flag here.
+            // Wired to both Checked and Unchecked, so the entry's flag follows the box.
             mSolution.IsChecked = (CBApplySolution.IsChecked == true);
 
             if (ImportSolutionChecked != null)

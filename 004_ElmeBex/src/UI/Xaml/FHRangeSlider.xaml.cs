@@ -9,7 +9,7 @@ using System.Windows.Media;
 namespace ElmeBex.UI.Xaml
 {
     /// <summary>
-    /// Two thumbs on one track: the lower one gives GetMinimum, the upper one GetMaximum.
+    /// Two sliders over the same range: the first gives GetMinimum, the second GetMaximum.
     /// </summary>
     public partial class FHRangeSlider : UserControl
     {
@@ -65,7 +65,6 @@ namespace ElmeBex.UI.Xaml
                         slider.IsSnapToTickEnabled = true;
                     }
                 }
-                mUpperSlider.Background = Brushes.Transparent;
                 mLowerSlider.Value = mLowerSlider.Minimum;
                 mUpperSlider.Value = mUpperSlider.Maximum;
                 mTicksLabel.Visibility = mOptions.TicksDisplayKind == FHRangeSliderOptions.TickDisplayKind.kString ? Visibility.Visible : Visibility.Collapsed;
@@ -77,12 +76,12 @@ namespace ElmeBex.UI.Xaml
 
         public double GetMinimum()
         {
-            return Math.Round(mLowerSlider.Value, mOptions.Precision);
+            return mLowerSlider.Value;
         }
 
         public double GetMaximum()
         {
-            return Math.Round(mUpperSlider.Value, mOptions.Precision);
+            return mUpperSlider.Value;
         }
 
         private string Format(double inValue)
@@ -101,7 +100,7 @@ namespace ElmeBex.UI.Xaml
             {
                 return;
             }
-            // The thumbs may not cross: the moved one pushes the other.
+            // The minimum may not pass the maximum: the moved slider pushes the other.
             mUpdating = true;
             if (sender == mLowerSlider && mLowerSlider.Value > mUpperSlider.Value)
             {
