@@ -154,7 +154,7 @@ internal unsafe partial class Module1
 			throw new ArgumentNullExceptionProxy(new FunctionIdProxy("D:\\Ship\\2019_px64\\Source\\Revit\\RevitDBAPI\\inc\\APIElementProxyTypeConverter.h", 79, "APIElementProxyTypeConverter::ManagedToNative"), convParam.ArgName, convParam.ToString());
 		}
 		
-		*((IntPtr *)nativeObj) = managedObj.getNativeObjectAsElement();
+		*((IntPtr *)nativeObj) = (IntPtr) managedObj.getNativeObjectAsElement();
 	}
 
 	/// <summary>

@@ -338,6 +338,7 @@ internal unsafe partial class Module1
     {
         if (((object)managedObj) == null)
         {
+            if (convParam == null) { return; }
             if (convParam.Option == ManagedProxyToNativeOption.TreatNullForDerivedObjectAsNullptr)
             {
                 return;

@@ -12,6 +12,8 @@ namespace Autodesk.Revit.Proxy.DB.Electrical
     /// </summary>
     internal class CableTrayConduitRunBaseProxy : ElementProxy, IDisposable
     {
+      internal unsafe CableTrayConduitRunBaseProxy(CableTrayConduitRunBase* @object, [MarshalAs(UnmanagedType.U1)] bool owned) : base((Element *) @object, owned) { }
+      internal unsafe CableTrayConduitRunBaseProxy(CableTrayConduitRunBase* @object) : base((Element *) @object) { }
 
       private void ReleaseOnDispose()
       {

@@ -12,6 +12,7 @@ namespace Autodesk.Revit.Proxy.DB.Electrical
     /// </summary>
     internal class ElectricalSettingProxy : ElementProxy, IDisposable
     {
+      internal unsafe ElectricalSettingProxy(ElectricalSetting* @object, [MarshalAs(UnmanagedType.U1)] bool owned) : base((Element *) @object, owned) { }
 
       private void ReleaseOnDispose()
       {
