@@ -77,14 +77,14 @@ namespace RevitUtilities.App
         {
             switch (inRvtLangage)
             {
-                case LanguageType.German: return FHLangageCode.DE_De;
-                case LanguageType.French: return FHLangageCode.FR_Fr;
-                case LanguageType.Italian: return FHLangageCode.IT_It;
-                case LanguageType.Spanish: return FHLangageCode.ES_Es;
+                case LanguageType.German: return FHLangageCode.kGerman;
+                case LanguageType.French: return FHLangageCode.kFrench;
+                case LanguageType.Italian: return FHLangageCode.kItalian;
+                case LanguageType.Spanish: return FHLangageCode.kSpanish;
                 case LanguageType.English_USA:
                 // Both English variants map to US English; any language not listed falls back to
                 // the default code.
-                case LanguageType.English_GB: return FHLangageCode.EN_US;
+                case LanguageType.English_GB: return FHLangageCode.kEnglish;
             }
 
             return FHLang.sDefaultLangageCode;
