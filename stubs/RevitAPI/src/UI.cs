@@ -83,6 +83,11 @@ namespace Autodesk.Revit.UI
         /// <summary>Stand-in only: the host's idle point.</summary>
         public void RaiseIdling() => Idling?.Invoke(mUIApplication, new IdlingEventArgs());
 
+        /// <summary>Stand-in only: lets the host list what an add-in built.</summary>
+        public IEnumerable<string> TabNames => mTabs.Keys;
+
+        public List<RibbonPanel> GetRibbonPanels(string tabName) => mTabs[tabName];
+
         public void CreateRibbonTab(string tabName)
         {
             if (mTabs.ContainsKey(tabName)) throw new ArgumentException("The tab \"" + tabName + "\" already exists.", nameof(tabName));
@@ -103,7 +108,14 @@ namespace Autodesk.Revit.UI
     {
         internal RibbonPanel(string name) { Name = name; }
         public string Name { get; }
-        public RibbonItem AddItem(RibbonItemData itemData) => itemData.CreateItem();
+        private readonly List<RibbonItem> mItems = new List<RibbonItem>();
+        public RibbonItem AddItem(RibbonItemData itemData)
+        {
+            RibbonItem item = itemData.CreateItem();
+            mItems.Add(item);
+            return item;
+        }
+        public IList<RibbonItem> GetItems() => mItems;
     }
 
     public abstract class RibbonItemData
