@@ -69,14 +69,11 @@ namespace BRIVAVIA
         }
 
         /// <summary>
-        /// The raw reply, or "" when the setting is empty, the application is not initialised or
-        /// the request failed (FHServerRequest logs the failure).
+        /// The raw reply, or "" when the setting is empty or the request failed (FHServerRequest
+        /// logs the failure).
         /// </summary>
         private static string RequestBackEnd(string inRoute)
         {
-            if (FHApplication.sFHApplication == null || FHApplication.sFHApplication.Settings == null)
-                return "";
-
             string baseUrl = FHApplication.sFHApplication.Settings.FindOrCreateSettingString(sBackEndUrlSettingName, "");
             if (string.IsNullOrWhiteSpace(baseUrl))
             {
@@ -96,10 +93,7 @@ namespace BRIVAVIA
                 {
                     List<T> result = JsonConvert.DeserializeObject<List<T>>(reply);
                     if (result != null)
-                    {
-                        result.RemoveAll(x => x == null);
                         return result;
-                    }
                 }
                 catch (Exception ex)
                 {
