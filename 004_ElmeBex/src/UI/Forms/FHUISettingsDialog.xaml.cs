@@ -21,7 +21,7 @@ namespace ElmeBex.UI.Forms
             button_cancel.Name = "button_cancel";
             button_cancel.Size = new System.Drawing.Size(75, 23);
             button_cancel.TabIndex = 0;
-            button_cancel.Text = "button1";
+            button_cancel.Text = "Cancel";
             button_cancel.UseVisualStyleBackColor = true;
             // button_ok
             button_ok.DialogResult = System.Windows.Forms.DialogResult.OK;
