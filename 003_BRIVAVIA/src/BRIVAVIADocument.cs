@@ -984,6 +984,7 @@ namespace BRIVAVIA
                             // Le matériaux n'existe pas dans le document en cours, on est besoin de le creer
 
                             thisDocMaterial = gabaritDocMat.Duplicate(brivaviaMaterial.ToString());
+                            gabaritDocMaterials.Add(thisDocMaterial);
                             if (!FHDouble.IsZero(brivaviaMaterial.ThermicConductivity))
                             {
                                 // The thermal asset is copied instead of edited, because the
