@@ -12,6 +12,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static ElmeBex.UI.Forms.FHUIMessageBox;
@@ -114,7 +115,10 @@ namespace ElmeBex.Tests
                 + new StreamReader(r.InputStream).ReadToEnd() + " é")))
             {
                 Assert.Equal("GET /list?kind=wall  é", FHServerRequest.RequestTo(lServer.Url + "list?kind=wall"));
-                Assert.Equal("POST /query &input_data=a%3Db é", FHServerRequest.RequestTo(lServer.Url + "query", "a%3Db"));
+                // A response left open keeps one of the server's two connections: the third request would wait for the timeout.
+                var lPosts = Task.Run(() => Enumerable.Range(0, 60).Select(i => FHServerRequest.RequestTo(lServer.Url + "query", "a%3Db")).ToList());
+                Assert.True(lPosts.Wait(20000), "POSTs in a row stalled");
+                Assert.All(lPosts.Result, r => Assert.Equal("POST /query &input_data=a%3Db é", r));
             }
 
             int lLogLength = Log.Length;
@@ -180,7 +184,7 @@ namespace ElmeBex.Tests
             var lLabel = FHUIControl.NewControlLabel("Some text", "label");
             var lCombo = FHUIControl.NewControlComboBox("Size", new[] { "Small", "Large" }, new[] { "s", "l" }, "combo", "l");
 
-            using (var lDialog = new FHUISettingsDialog("My settings", 668, 300, new List<FHUIControl> { lGroup, lLabel, lCombo }))
+            using (var lDialog = new FHUISettingsDialog("My settings", 480, 240, new List<FHUIControl> { lGroup, lLabel, lCombo }))
             {
                 Assert.Equal("My settings", lDialog.Text);
                 var lGroupBox = Assert.IsType<GroupBox>(lGroup.mControl);
@@ -196,6 +200,7 @@ namespace ElmeBex.Tests
                 DialogResult lResult = Modal.Run(() => lDialog.ShowDialog(), f =>
                 {
                     ((CheckBox)lCheck.mControl).Checked = true;
+                    Assert.All(new[] { "button_ok", "button_cancel" }, b => Assert.True(f.ClientRectangle.Contains(f.Controls.Find(b, true).Single().Bounds), b + " outside the dialog"));
                     Modal.Click(f, inClick);
                 });
                 Assert.Equal(inExpected, lResult);

@@ -81,8 +81,11 @@ namespace ElmeBex.Network
                         new Datas.FHParameter("Method", inMethod));
 
                 // The body is always decoded as UTF-8, whatever charset the server declares.
-                var reader = new System.IO.StreamReader(resStream, Encoding.UTF8);
-                return reader.ReadToEnd();
+                // Closing the reader closes the response stream, which frees the connection for the next request.
+                using (var reader = new System.IO.StreamReader(resStream, Encoding.UTF8))
+                {
+                    return reader.ReadToEnd();
+                }
             }
             catch (System.Exception e)
             {

@@ -41,14 +41,15 @@ namespace ElmeBex.UI.Forms
             Name = inDialogTitle;
             Text = inDialogTitle;
 
+            // The dialog takes its size before the panel is added, so the panel's anchors keep it filling the dialog.
+            this.ClientSize = new System.Drawing.Size(inWidth, inHeight);
             Controls.Add(mMainPanel);
 
-            this.ClientSize = new System.Drawing.Size(inWidth, inHeight);
             mMainPanel.ResumeLayout(false);
             mMainPanel.PerformLayout();
             // Layout is suspended on the form and panel first and resumed last, so sizing happens
-            // once after all children are added.
-            ResumeLayout(false);
+            // once after all children are added: the anchored OK and Cancel buttons move to the new size.
+            ResumeLayout(true);
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace ElmeBex.UI.Forms
             this.SuspendLayout();
             // button_cancel
             button_cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            button_cancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             button_cancel.Location = new System.Drawing.Point(581, 265);
             button_cancel.Name = "button_cancel";
             button_cancel.Size = new System.Drawing.Size(75, 23);
@@ -25,6 +26,7 @@ namespace ElmeBex.UI.Forms
             button_cancel.UseVisualStyleBackColor = true;
             // button_ok
             button_ok.DialogResult = System.Windows.Forms.DialogResult.OK;
+            button_ok.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             button_ok.Location = new System.Drawing.Point(500, 265);
             button_ok.Name = "button_ok";
             button_ok.Size = new System.Drawing.Size(75, 23);

@@ -234,6 +234,11 @@ namespace ElmeBex.UI.Xaml
 
         private void UserControl_MouseUp(object sender, MouseButtonEventArgs e)
         {
+            // The item selected is the first one that UserControl_MouseMove hilighted under the cursor.
+            if (this.mSelectionMode != eSelectionMode.kNoMode && mHilightedItems != null && mHilightedItems.Count > 0 && ItemSelected != null)
+            {
+                ItemSelected(mHilightedItems[0]);
+            }
         }
 
         private void UserControl_MouseWheel(object sender, MouseWheelEventArgs e)
