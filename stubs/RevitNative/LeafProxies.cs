@@ -1,7 +1,8 @@
 // Stand-in for the native Revit layer, which cannot be had and is not rebuilt: the leaf proxies that
 // Module1's converters and _Creator methods build and read. Each wraps a native pointer through
-// APIObjectProxy (ProxyBase.cs): a (native*, owned) constructor, and the getNativeObjectAs...() getters
-// the converters call. The getters that 001's Module1.2.cs writes through IntPtr* return IntPtr.
+// APIObjectProxy (ProxyBase.cs): a (native*, owned) constructor (a one-argument one owns), and the
+// getNativeObjectAs...() getters the converters call. The getters that 001's Module1.2.cs writes
+// through IntPtr* return IntPtr.
 using System;
 using Autodesk.Revit.Proxy;
 
@@ -104,7 +105,7 @@ namespace Autodesk.Revit.Proxy.DB
     }
     internal unsafe class ExtrusionProxy : APIObjectProxy { internal ExtrusionProxy(ExtrusionElem* o, bool owned) : base((long)o, owned) { } }
     internal unsafe class FabricationAncillaryUsageProxy : APIObjectProxy {
-        internal FabricationAncillaryUsageProxy(FabricationAncillaryUsage* o) : base((long)o) { }
+        internal FabricationAncillaryUsageProxy(FabricationAncillaryUsage* o) : base((long)o, true) { }
     }
     internal unsafe class FabricationConfigurationInfoProxy : APIObjectProxy {
         internal FabricationConfigurationInfoProxy(FabricationConfigurationInfo* o, bool owned) : base((long)o, owned) { }
@@ -195,7 +196,7 @@ namespace Autodesk.Revit.Proxy.DB
         internal MEPAnalyticalConnectionTypeProxy(MEPAnalyticalConnectionElementType* o, bool owned) : base((long)o, owned) { }
     }
     internal unsafe class MEPCalculationServerInfoProxy : APIObjectProxy {
-        internal MEPCalculationServerInfoProxy(MEPCalculationServerInfo* o) : base((long)o) { }
+        internal MEPCalculationServerInfoProxy(MEPCalculationServerInfo* o) : base((long)o, true) { }
         internal IntPtr getNativeObjectAsMEPCalculationServerInfo() => (IntPtr)m_handle;
     }
     internal unsafe class MultiSegmentGridProxy : APIObjectProxy { internal MultiSegmentGridProxy(GridChain* o, bool owned) : base((long)o, owned) { } }
@@ -345,7 +346,7 @@ namespace Autodesk.Revit.Proxy.DB.ExtensibleStorage
 namespace Autodesk.Revit.Proxy.DB.Fabrication
 {
     internal unsafe class FabricationPartRouteEndProxy : APIObjectProxy {
-        internal FabricationPartRouteEndProxy(FabricationPartRouteEnd* o) : base((long)o) { }
+        internal FabricationPartRouteEndProxy(FabricationPartRouteEnd* o) : base((long)o, true) { }
         internal IntPtr getNativeObjectAsFabricationPartRouteEnd() => (IntPtr)m_handle;
     }
     internal unsafe class FabricationSaveJobOptionsProxy : APIObjectProxy {

@@ -1,7 +1,8 @@
 // Stand-in for the native Revit layer, which cannot be had and is not rebuilt: Module1's native
 // helper functions (destroy and free steps, application hand-off, runtime class test, weak pointers,
 // delegated converters, memcpy_s, critical sections, exception_ptr) and the native heap behind them.
-// Plain: the free steps free the block (through NativeHeap); every other step does nothing.
+// Plain: the free steps free the block (through NativeHeap); the converters and the exception_ptr copy do
+// their work; every other step does nothing.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -102,11 +103,11 @@ internal static unsafe partial class Module1
     internal static void validateManagedInstance(void* p) { }
     internal static void validateNativeInstance(void* p) { }
 
-    // Delegated native-to-managed converters.
-    internal static void kaf(FolderItemInfo* nativeObj, ref FolderItemInfoProxy managedObj) { }
-    internal static void kdx(DimensionEqualityLabelFormatting* nativeObj, ref DimensionEqualityLabelFormattingProxy managedObj) { }
-    internal static void mtz(ElectricalDemandFactorValue* nativeObj, ref ElectricalDemandFactorValueProxy managedObj) { }
-    internal static void mxa(FabricationPartSizeMap* nativeObj, ref FabricationPartSizeMapProxy managedObj) { }
+    // Delegated native-to-managed converters: a borrowing proxy of a non-null object, null for null.
+    internal static void kaf(FolderItemInfo* nativeObj, ref FolderItemInfoProxy managedObj) => managedObj = nativeObj == null ? null : new FolderItemInfoProxy(nativeObj, false);
+    internal static void kdx(DimensionEqualityLabelFormatting* nativeObj, ref DimensionEqualityLabelFormattingProxy managedObj) => managedObj = nativeObj == null ? null : new DimensionEqualityLabelFormattingProxy(nativeObj, false);
+    internal static void mtz(ElectricalDemandFactorValue* nativeObj, ref ElectricalDemandFactorValueProxy managedObj) => managedObj = nativeObj == null ? null : new ElectricalDemandFactorValueProxy(nativeObj, false);
+    internal static void mxa(FabricationPartSizeMap* nativeObj, ref FabricationPartSizeMapProxy managedObj) => managedObj = nativeObj == null ? null : new FabricationPartSizeMapProxy(nativeObj, false);
 
     // memcpy_s(dst, dstSize, src, count).
     internal static void mkv(void* dst, ulong dstSize, void* src, ulong count) => Buffer.MemoryCopy(src, dst, (long)dstSize, (long)count);
@@ -117,6 +118,7 @@ internal static unsafe partial class Module1
     internal static void EnterCriticalSection(_RTL_CRITICAL_SECTION* cs) { }
     internal static void LeaveCriticalSection(_RTL_CRITICAL_SECTION* cs) { }
 
-    internal static void __ExceptionPtrCopy(void* destination, void* source) { }
+    // An exception_ptr is one 64-bit payload.
+    internal static void __ExceptionPtrCopy(void* destination, void* source) => *(long*)destination = *(long*)source;
     internal static void __ExceptionPtrDestroy(void* target) { }
 }

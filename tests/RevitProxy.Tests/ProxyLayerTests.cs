@@ -76,6 +76,13 @@ namespace RevitProxy.Tests
             Module1.NativeScheduleSchemaToManaged(null, ref schedule);
             Assert.Null(schedule);
 
+            ElectricalDemandFactorValueProxy demand = null;
+            Module1.ConvertDemandFactorValueFromNative((ElectricalDemandFactorValue*)p, ref demand);
+            Assert.True(demand.getNativeObjectAsElectricalDemandFactorValue() == p);
+            demand.Dispose();
+            Module1.ConvertDemandFactorValueFromNative(null, ref demand);
+            Assert.Null(demand);
+
             Assert.True(NativeHeap.IsLive(p));
             NativeHeap.Free(p);
         }
@@ -105,6 +112,15 @@ namespace RevitProxy.Tests
             Assert.False(NativeHeap.IsLive(p));
             Module1.ConvertNativeToFabricationServiceButton((NativeBlob88*)holder, ref button);
             Assert.Null(button);
+
+            p = NativeHeap.Alloc(8);
+            *holder = (long)p;
+            FabricationPartRouteEndProxy routeEnd = null;
+            Module1.TakeFabricationPartRouteEndFromNative((NativeBlob81*)holder, ref routeEnd);
+            Assert.Equal(0L, *holder);
+            Assert.Equal((IntPtr)p, routeEnd.getNativeObjectAsFabricationPartRouteEnd());
+            routeEnd.Dispose();
+            Assert.False(NativeHeap.IsLive(p));
         }
 
         private static readonly Dictionary<string, Func<IntPtr, IDisposable>> SoleOwners = new Dictionary<string, Func<IntPtr, IDisposable>>
