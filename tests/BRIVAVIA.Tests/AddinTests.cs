@@ -135,6 +135,7 @@ namespace BRIVAVIA.Tests
                     "E7E60E9C-D67C-489A-B1BA-D07EC162DC3F Epaisseur doublage intérieur unchecked",
                     "A49950D5-3B18-4DA4-8EB2-E09C339908D3 Entraxe des montants unchecked",
                     "6658DB87-ED18-4F5D-85EA-C20B7B4CCB21 Epaisseur des montants unchecked",
+                    "F0787127-649D-44B4-A587-37C2A06ACE31 Epaisseur isolant extérieur unchecked",
                     "978E0702-C92D-4965-9A28-8054DAFD3E93 Epaisseur isolant dans l'ossature unchecked",
                 }), BRIVAVIAColumnsMgr.GetAllColumns(first).Select(Describe));
             }

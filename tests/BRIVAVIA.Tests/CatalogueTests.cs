@@ -105,8 +105,8 @@ namespace BRIVAVIA.Tests
         [InlineData("id_external_walls", "MEX-02+1", "MOB 145 double voile - contre-cloison isolée 45 - 1 BA 18 - REI 60 min - 48 dB - 5.03 m².K/W - 250 mm - Aspect lames bois - Selon NF DTU 41.2 - Lames verticales (22)", "250", "45")]
         // The exterior insulation counts.
         [InlineData("id_external_walls", "MEX-03+3", "MOB 120 + ITE 100 enduit - 1 BA13 - REI 30 min - 45 dB - 5.78 m².K/W - 288 mm - Aspects enduits - ETICS (10)", "288", "35")]
-        // No interior parement: an empty part; the floor's acoustic property; the joist height counts.
-        [InlineData("id_base_floors", "PB-01@220", "Plancher bas sur vide sanitaire - solives 220 -  - REI 30 min - 45 dB - 5.20 m².K/W - 430 mm", "430", "0")]
+        // The floor's acoustic property; the joist height counts.
+        [InlineData("id_base_floors", "PB-01@220", "Plancher bas sur vide sanitaire - solives 220 - 1 BA13 - REI 30 min - 45 dB - 5.20 m².K/W - 443 mm", "443", "0")]
         // No thermal resistance: its part is left out.
         [InlineData("id_intermediate_floors", "PI-01@240", "Plancher solives bois - 1 BA 18 - REI 30 min - 52 dB - 368 mm", "368", "0")]
         public void ServedSolutionsGiveTheirTypeNameAndThicknesses(string inParoiId, string inKey, string inTypeName, string inThickness, string inOssature)

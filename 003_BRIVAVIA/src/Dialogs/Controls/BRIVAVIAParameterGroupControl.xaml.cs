@@ -19,8 +19,8 @@ namespace BRIVAVIA.Dialogs.Controls
         /// </summary>
         private List<RadioButton> AllRadioButtonsParameters = null;
         /// <summary>
-        /// Kept in the same order as the accepted entries of the group's Parameters list, which
-        /// ReinitBtn_Click relies on when indexing both lists together.
+        /// Kept in the same order as the accepted entries of the group's Parameters list;
+        /// ReinitBtn_Click resets each control from its own parameter.
         /// </summary>
         private List<BRIVAVIAParameterControl> AllParameters = null;
         public delegate void ParameterGroupControlClosed(BRIVAVIAParameterGroupControl inGroupControl);

@@ -171,6 +171,7 @@ namespace BRIVAVIA.Dialogs.Controls
         public void SetData(BRIVAVIASolution inSolution, bool isImpair, bool isExistingInProject)
         {
             this.mSolution = inSolution;
+            CBApplySolution.IsChecked = inSolution.IsChecked;
 
             List<BRIVAVIAColumnsMgr.BRIVAVIAColumn> cols = BRIVAVIAColumnsMgr.GetSelectedColumns(this.mSolution);
 
