@@ -12,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static ElmeBex.UI.Forms.FHUIMessageBox;
@@ -116,9 +115,11 @@ namespace ElmeBex.Tests
             {
                 Assert.Equal("GET /list?kind=wall  é", FHServerRequest.RequestTo(lServer.Url + "list?kind=wall"));
                 // A response left open keeps one of the server's two connections: the third request would wait for the timeout.
-                var lPosts = Task.Run(() => Enumerable.Range(0, 60).Select(i => FHServerRequest.RequestTo(lServer.Url + "query", "a%3Db")).ToList());
-                Assert.True(lPosts.Wait(20000), "POSTs in a row stalled");
-                Assert.All(lPosts.Result, r => Assert.Equal("POST /query &input_data=a%3Db é", r));
+                var lReplies = new List<string>();
+                var lPosts = new Thread(() => { for (int i = 0; i < 60; i++) lReplies.Add(FHServerRequest.RequestTo(lServer.Url + "query", "a%3Db")); }) { IsBackground = true };
+                lPosts.Start();
+                Assert.True(lPosts.Join(20000), "POSTs in a row stalled");
+                Assert.All(lReplies, r => Assert.Equal("POST /query &input_data=a%3Db é", r));
             }
 
             int lLogLength = Log.Length;
