@@ -31,6 +31,7 @@ namespace ElmeBex.Tests
         {
             string lData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ElmeBexTests", mFx.Settings.ApplicationName);
             Assert.Same(mFx.App, FHApplication.sFHApplication);
+            Assert.Equal("Test", mFx.App.ApplicationVariantName);
             Assert.Equal(lData, FHPath.ApplicationDataFolderPath());
             Assert.Equal(Path.Combine(mFx.AppFolder, "resources"), FHPath.ApplicationResourcesFolderPath());
             Assert.Equal(Path.Combine(lData, "Log", "Log.txt"), FHLog.CurrentLogFile);
@@ -68,15 +69,15 @@ namespace ElmeBex.Tests
         }
 
         [Fact]
-        public void SettingsFileEntriesWithEmptyValuesAreDropped()
+        public void SettingsFileEntriesWithoutKeyOrValueAreDroppedAndEmptyValuesKept()
         {
             var lVariant = mFx.Variant("Empty");
             File.WriteAllText(Path.Combine(FHPath.ApplicationDataFolderPath(), "Config", "Empty.xml"),
-                "<settings><setting key=\"a\" value=\"\"/><setting key=\"b\" value=\"x\"/><setting key=\"\" value=\"y\"/></settings>");
+                "<settings><setting key=\"a\" value=\"\"/><setting key=\"b\" value=\"x\"/><setting key=\"\" value=\"y\"/><setting key=\"c\"/></settings>");
             var lSettings = new FHSettings();
             lSettings.Initialise(lVariant);
-            Assert.Equal(new[] { "b" }, lSettings.GetAllSettingNames());
-            Assert.Equal("default", lSettings.FindOrCreateSettingString("a", "default"));
+            Assert.Equal(new[] { "a", "b" }, lSettings.GetAllSettingNames());
+            Assert.Equal("", lSettings.FindOrCreateSettingString("a", "default"));
         }
 
         [Fact]
@@ -114,6 +115,7 @@ namespace ElmeBex.Tests
                 + new StreamReader(r.InputStream).ReadToEnd() + " é")))
             {
                 Assert.Equal("GET /list?kind=wall  é", FHServerRequest.RequestTo(lServer.Url + "list?kind=wall"));
+                Assert.Equal("GET /list?kind=wall&input_data=a%3Db  é", FHServerRequest.RequestTo(lServer.Url + "list?kind=wall", "a%3Db", "GET"));
                 // A response left open keeps one of the server's two connections: the third request would wait for the timeout.
                 var lReplies = new List<string>();
                 var lPosts = new Thread(() => { for (int i = 0; i < 60; i++) lReplies.Add(FHServerRequest.RequestTo(lServer.Url + "query", "a%3Db")); }) { IsBackground = true };
@@ -137,9 +139,11 @@ namespace ElmeBex.Tests
             string lTarget = Path.Combine(Path.GetTempPath(), "ElmeBexDownload_" + Guid.NewGuid().ToString("N"));
             var lProgress = new List<double>();
             var lCompleted = new ManualResetEventSlim();
+            System.ComponentModel.AsyncCompletedEventArgs lEnd = null;
             var lDownloader = new FHFileDownloader();
             lDownloader.DownloadProgressChanged += p => { lock (lProgress) lProgress.Add(p); };
-            lDownloader.DownloadFileCompleted += () => lCompleted.Set();
+            lDownloader.DownloadProgressChanged += p => { }; // a second handler
+            lDownloader.DownloadFileCompleted += e => { lEnd = e; lCompleted.Set(); };
             try
             {
                 using (var lServer = new Loopback(r => lContent))
@@ -147,10 +151,17 @@ namespace ElmeBex.Tests
                     lDownloader.DownloadFileASync(lServer.Url + "file.bin", lTarget);
                     Assert.True(lCompleted.Wait(20000), "DownloadFileCompleted was not raised");
                 }
+                Assert.Null(lEnd.Error);
                 Assert.Equal(lContent, File.ReadAllBytes(lTarget));
                 // Progress handlers run asynchronously: the last one may still be on its way.
                 Assert.True(SpinWait.SpinUntil(() => { lock (lProgress) return lProgress.Contains(100); }, 5000), "no 100% progress");
                 lock (lProgress) Assert.All(lProgress, p => Assert.InRange(p, 0, 100));
+
+                // A failed download still completes, and says why.
+                lCompleted.Reset();
+                lDownloader.DownloadFileASync(Loopback.FreeUrl() + "file.bin", lTarget);
+                Assert.True(lCompleted.Wait(20000), "DownloadFileCompleted was not raised for a failed download");
+                Assert.NotNull(lEnd.Error);
             }
             finally { File.Delete(lTarget); }
         }
@@ -191,6 +202,7 @@ namespace ElmeBex.Tests
                 var lGroupBox = Assert.IsType<GroupBox>(lGroup.mControl);
                 Assert.Equal("Options", lGroupBox.Text);
                 Assert.Equal(new Control[] { lCheck.mControl, lRadio.mControl }, lGroupBox.Controls.Cast<Control>());
+                Assert.False(lCheck.mControl.Bounds.IntersectsWith(lRadio.mControl.Bounds), "the group's children overlap");
                 Assert.Equal("Check me", Assert.IsType<CheckBox>(lCheck.mControl).Text);
                 Assert.IsType<RadioButton>(lRadio.mControl);
                 Assert.Equal("Some text", Assert.IsType<Label>(lLabel.mControl).Text);

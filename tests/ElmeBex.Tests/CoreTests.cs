@@ -144,7 +144,7 @@ namespace ElmeBex.Tests
         {
             string lFile = Path.Combine(Path.GetTempPath(), "ElmeBexScene_" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(lFile, "<scene>"
-                + "<item type=\"test_node\"><name>top</name><unique_id>0</unique_id><child>1</child><child>2</child>"
+                + "<item type=\"test_node\"><name>top</name><unique_id>0</unique_id><child>1</child><child>2</child><child>-1</child>"
                 + "<ids>1,x,3</ids><points>1,2,3,4.5,5,6,7</points><link>2</link></item>"
                 + "<item type=\"test_node\"><name>a</name><unique_id>1</unique_id></item>"
                 + "<item type=\"no_such_type\"><name>b</name><unique_id>2</unique_id></item></scene>");

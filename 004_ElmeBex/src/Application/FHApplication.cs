@@ -20,6 +20,7 @@ namespace ElmeBex.Application
         {
             sFHApplication = this;
             ApplicationName = inAppSettings.ApplicationName;
+            ApplicationVariantName = inAppSettings.ApplicationVariantName;
             FHPath.Initialise(inAppSettings);
             FHLog.Initialise(inAppSettings);
             FHLocalisation.Initialise(FHPath.ApplicationFolderPath());

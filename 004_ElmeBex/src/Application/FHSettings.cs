@@ -101,10 +101,9 @@ namespace ElmeBex.Application
             bool value = defaultValue;
             if (mSettings.ContainsKey(inSettingName))
             {
-                // If the stored text does not parse, TryParse sets value to false, not to
-                // defaultValue, and the stored text is left unchanged.
-                bool.TryParse(mSettings[inSettingName], out value);
-                return value;
+                // If the stored text does not parse, defaultValue is returned and the stored text is
+                // left unchanged.
+                return bool.TryParse(mSettings[inSettingName], out value) ? value : defaultValue;
             }
             else
             {
@@ -117,10 +116,9 @@ namespace ElmeBex.Application
             int value = defaultValue;
             if (mSettings.ContainsKey(inSettingName))
             {
-                // If the stored text does not parse, TryParse sets value to 0, not to
-                // defaultValue; for example "abc" returns 0 even when the default is -1.
-                int.TryParse(mSettings[inSettingName], out value);
-                return value;
+                // If the stored text does not parse, defaultValue is returned; for example "abc"
+                // returns -1 when the default is -1.
+                return int.TryParse(mSettings[inSettingName], out value) ? value : defaultValue;
             }
             else
             {
@@ -134,8 +132,7 @@ namespace ElmeBex.Application
             double value = defaultValue;
             if (mSettings.ContainsKey(inSettingName))
             {
-                FHDouble.FromString(mSettings[inSettingName], out value);
-                return value;
+                return FHDouble.FromString(mSettings[inSettingName], out value) ? value : defaultValue;
             }
             else
             {
@@ -229,7 +226,7 @@ namespace ElmeBex.Application
             bool result = true;
 
             string key = "";
-            string value = "";
+            string value = null;
             foreach (XmlAttribute attribute in inConfig.Attributes)
             {
                 if (attribute.Name.ToLower() == _xmlSettingKeyAttributeName)
@@ -242,9 +239,9 @@ namespace ElmeBex.Application
                 }
             }
 
-            // A setting with an empty value is dropped on load, so a string setting saved as "" is
-            // not restored and will be recreated from its default.
-            if (!string.IsNullOrEmpty(key) && !string.IsNullOrEmpty(value))
+            // A setting needs a key and a value attribute; an empty value is kept, so a string
+            // setting saved as "" is restored as "".
+            if (!string.IsNullOrEmpty(key) && value != null)
             {
                 mSettings[key] = value;
             }

@@ -15,7 +15,7 @@ namespace ElmeBex.Network
         public delegate void DownloadProgressEventHandler(double percentage);
 
         public event DownloadFileCompletedEventHandler DownloadFileCompleted;
-        public delegate void DownloadFileCompletedEventHandler();
+        public delegate void DownloadFileCompletedEventHandler(AsyncCompletedEventArgs e);
 
         private WebClient mWebClient;
 
@@ -46,26 +46,34 @@ namespace ElmeBex.Network
         {
             double receivedBytes = double.Parse(e.BytesReceived.ToString());
             double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
-            // Progress in percent. 512 of 2048 bytes gives 25.
-            double percentage = receivedBytes / totalBytes * 100;
+            // Progress in percent. 512 of 2048 bytes gives 25; with no known total it stays 0.
+            double percentage = totalBytes > 0 ? receivedBytes / totalBytes * 100 : 0;
 
             if(DownloadProgressChanged != null)
             {
-                // BeginInvoke runs the handlers on thread-pool threads. WPF updates made in them
-                // must be marshalled to the UI thread.
-                DownloadProgressChanged.BeginInvoke(percentage, null, null);
+                // BeginInvoke runs the handlers on thread-pool threads, one call per handler since
+                // BeginInvoke takes a single target. WPF updates made in them must be marshalled to
+                // the UI thread.
+                foreach (DownloadProgressEventHandler lHandler in DownloadProgressChanged.GetInvocationList())
+                {
+                    lHandler.BeginInvoke(percentage, null, null);
+                }
             }
         }
 
         /// <summary>
-        /// Raised for success, failure or cancellation alike. The event arguments are not passed
-        /// on.
+        /// Raised for success, failure or cancellation alike. The event arguments are passed on,
+        /// so subscribers can read Error and Cancelled.
         /// </summary>
         private void client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            ((WebClient)sender).Dispose();
             if (DownloadFileCompleted != null)
             {
-                DownloadFileCompleted.BeginInvoke(null, null);
+                foreach (DownloadFileCompletedEventHandler lHandler in DownloadFileCompleted.GetInvocationList())
+                {
+                    lHandler.BeginInvoke(e, null, null);
+                }
             }
         }
     }

@@ -16,8 +16,10 @@ namespace ElmeBex.Network
         {
             try
             {
-                WebClient lClient = new WebClient();
-                return lClient.DownloadString(inServerURL);
+                using (WebClient lClient = new WebClient())
+                {
+                    return lClient.DownloadString(inServerURL);
+                }
             }
             catch (System.Exception e)
             {
@@ -28,7 +30,8 @@ namespace ElmeBex.Network
         }
 
         /// <summary>
-        /// Sends inParameter as the form field input_data, using POST by default.
+        /// Sends inParameter as the form field input_data, using POST by default; a GET request
+        /// carries it in the query string, as it can have no body.
         /// </summary>
         public static String RequestTo(String inServerURL, String inParameter, String inMethod = "POST")
         {
@@ -37,6 +40,12 @@ namespace ElmeBex.Network
                 // This setting is process-wide and applies to every later connection made through
                 // ServicePointManager.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+
+                bool lIsGet = String.Equals(inMethod, "GET", StringComparison.OrdinalIgnoreCase);
+                if (lIsGet && !String.IsNullOrEmpty(inParameter))
+                {
+                    inServerURL += (inServerURL.Contains("?") ? "&" : "?") + "input_data=" + inParameter;
+                }
 
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(inServerURL);
                 request.Method = inMethod;
@@ -54,16 +63,19 @@ namespace ElmeBex.Network
                 System.Byte[] bytes = System.Text.Encoding.UTF8.GetBytes(lFullParameter);
 
                 // ContentLength has to be set before GetRequestStream is called.
-                request.ContentLength = bytes.Length;
-                using (var stream = request.GetRequestStream())
+                if (!lIsGet)
                 {
-                    Quality.FHException.ThrowIfNull(stream, "FHServerRequest.RequestTo : cannot access request stream",
-                        new Datas.FHParameter("Server URL", inServerURL),
-                        new Datas.FHParameter("Request Parameter", inParameter),
-                        new Datas.FHParameter("Method", inMethod));
+                    request.ContentLength = bytes.Length;
+                    using (var stream = request.GetRequestStream())
+                    {
+                        Quality.FHException.ThrowIfNull(stream, "FHServerRequest.RequestTo : cannot access request stream",
+                            new Datas.FHParameter("Server URL", inServerURL),
+                            new Datas.FHParameter("Request Parameter", inParameter),
+                            new Datas.FHParameter("Method", inMethod));
 
-                    stream.Write(bytes, 0, bytes.Length);
-                    stream.Close();
+                        stream.Write(bytes, 0, bytes.Length);
+                        stream.Close();
+                    }
                 }
 
                 // Non-success HTTP statuses make GetResponse throw WebException, which ends up in

@@ -185,14 +185,14 @@ namespace ElmeBex.Renderer
         public void Pan(double inDx, double inDy, FH3DPoint inRefPoint)
         {
             // Scaling the step by the distance to inRefPoint keeps that point under the cursor.
-            // The sign is flipped so the scene follows the drag.
+            // The sign is flipped so the scene follows the drag. Only the position moves: Target
+            // is a direction, and keeping it makes the camera translate.
             double lDistance = (inRefPoint - Position).Lenght;
 
             FH3DVector lDirX = Dx * lDistance * inDx * -1;
             FH3DVector lDirY = Dy * lDistance * inDy * -1;
 
             Position = Position + lDirX + lDirY;
-            Target = Target + lDirX + lDirY;
         }
 
         public void CenterOn(FH3DBoundingBox inBB)

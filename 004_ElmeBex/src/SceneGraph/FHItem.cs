@@ -85,13 +85,14 @@ namespace ElmeBex.SceneGraph
         }
 
         /// <summary>
-        /// Only direct children of the root are cleared; grandchildren keep their state.
+        /// Clears the whole tree below the root, grandchildren included.
         /// </summary>
         public static void UnSelectAllItems(FHItem rootItem)
         {
             foreach (FHItem c in rootItem.Childs)
             {
                 c.SetSelected(false);
+                UnSelectAllItems(c);
             }
         }
 

@@ -81,18 +81,23 @@ namespace ElmeBex.SceneGraph
 
         public override void SetSelected(bool value)
         {
-            // Needs Precompute to have built mGeometry and needs a FrontShader; otherwise these
-            // accesses throw.
+            base.SetSelected(value);
+            // Without the geometry built by Precompute there is nothing to recolour; without a
+            // FrontShader the front stays without material.
+            if (mGeometry == null)
+            {
+                return;
+            }
             if (value)
             {
-                mGeometry.Material = FrontShader.mSelectedMaterial;
+                mGeometry.Material = FrontShader?.mSelectedMaterial;
                 if (BackShader != null)
                 {
                     mGeometry.BackMaterial = BackShader.mSelectedMaterial;
                 }
             } else
             {
-                mGeometry.Material = FrontShader.mMaterial;
+                mGeometry.Material = FrontShader?.mMaterial;
                 if (BackShader != null)
                 {
                     mGeometry.BackMaterial = BackShader.mMaterial;
@@ -103,9 +108,13 @@ namespace ElmeBex.SceneGraph
         
         public override void SetHilighted(bool value)
         {
+            if (mGeometry == null)
+            {
+                return;
+            }
             if (value)
             {
-                mGeometry.Material = FrontShader.mHilightedMaterial;
+                mGeometry.Material = FrontShader?.mHilightedMaterial;
                 if (BackShader != null)
                 {
                     mGeometry.BackMaterial = BackShader.mHilightedMaterial;
@@ -113,7 +122,7 @@ namespace ElmeBex.SceneGraph
             }
             else
             {
-                mGeometry.Material = FrontShader.mMaterial;
+                mGeometry.Material = FrontShader?.mMaterial;
                 if (BackShader != null)
                 {
                     mGeometry.BackMaterial = BackShader.mMaterial;
@@ -124,8 +133,8 @@ namespace ElmeBex.SceneGraph
         public override object FindFromObject(DependencyObject inObject)
         {
             // Matches when the visual's content has the same hash code as this mesh's geometry;
-            // otherwise the children are searched.
-            if (inObject is ModelVisual3D && (inObject as ModelVisual3D).Content.GetHashCode() == mGeometry.GetHashCode())
+            // otherwise, or when no geometry was built, the children are searched.
+            if (mGeometry != null && inObject is ModelVisual3D && (inObject as ModelVisual3D).Content.GetHashCode() == mGeometry.GetHashCode())
             {
                 return this;
             }
@@ -136,13 +145,13 @@ namespace ElmeBex.SceneGraph
         {
             if (mFrontShaderMaterials != null)
             {
-                // Toggles between two material states.
+                // Toggles between two material states: the front material alone, or with an
+                // emissive layer on top.
                 if (mFrontShaderMaterials.Children.Count == 2)
                 {
                     mFrontShaderMaterials.Children.RemoveAt(1);
                 } else
                 {
-                    mFrontShaderMaterials = new MaterialGroup();
                     Color sc = new Color();
                     sc.ScA = 1.0f;
                     sc.ScB = 255.0f;
@@ -152,7 +161,7 @@ namespace ElmeBex.SceneGraph
                     SolidColorBrush dcb = new SolidColorBrush();
                     dcb.Color = Color.FromRgb(255, 0, 0);
                     DiffuseMaterial diffuseMaterial = new DiffuseMaterial(dcb);
-                    mFrontShaderMaterials.Children.Add(diffuseMaterial);
+                    mFrontShaderMaterials.Children.Add(specularMaterial);
                     mGeometry.Material = mFrontShaderMaterials;
                 }
             }

@@ -23,7 +23,10 @@ namespace ElmeBex.SceneGraph
 
         public override void SetValue(String inValueStr)
         {
-            int.TryParse(inValueStr, out mItemIndex);
+            if (!int.TryParse(inValueStr, out mItemIndex))
+            {
+                mItemIndex = -1;
+            }
         }
 
         public int ItemIndex

@@ -118,8 +118,8 @@ namespace ElmeBex.SceneGraph
                 {
                     foreach (int childIndex in item.ChildsIndex)
                     {
-                        // Indices past the end of the list are skipped.
-                        if (childIndex < loadedItems.Count)
+                        // Indices outside the list are skipped.
+                        if (childIndex >= 0 && childIndex < loadedItems.Count)
                         {
                             item.Childs.Add(loadedItems[childIndex]);
                             // Matched by UniqueId. An item listed under several parents is added

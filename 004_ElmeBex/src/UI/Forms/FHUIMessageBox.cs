@@ -75,8 +75,10 @@ namespace ElmeBex.UI.Forms
             }
 
             // The result is the DialogResult of the clicked button; closing the window gives
-            // Cancel.
-            return vMsgBox.ShowDialog();
+            // Cancel. The dialog is disposed once answered.
+            DialogResult lResult = vMsgBox.ShowDialog();
+            vMsgBox.Dispose();
+            return lResult;
         }
 
         private void linkLabel_AdvancedContent_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

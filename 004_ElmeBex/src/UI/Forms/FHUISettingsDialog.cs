@@ -68,10 +68,14 @@ namespace ElmeBex.UI.Forms
                 | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
                         result.Name = inControl.mBaseControlId;
                         result.Text = inControl.mLabel;
+                        // Child controls are stacked one under the other, below the group's caption.
+                        int lTop = 19;
                         foreach (FHUIControl subCtrl in inControl.mSubControls)
                         {
-                            // Child controls are added to the group box without positions.
-                            result.Controls.Add(InitFromFHUIControl(subCtrl, inWidth, inHeight));
+                            Control lChild = InitFromFHUIControl(subCtrl, inWidth, inHeight);
+                            lChild.Location = new Point(6, lTop);
+                            lTop += lChild.Height;
+                            result.Controls.Add(lChild);
                         }
                         ctrl = result;
                     }

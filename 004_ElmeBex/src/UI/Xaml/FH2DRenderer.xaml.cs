@@ -104,18 +104,21 @@ namespace ElmeBex.UI.Xaml
             Bitmap bmp = new Bitmap((int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
             using (Graphics g = Graphics.FromImage(bmp))
             {
-                g.FillRectangle(Brushes.White, 0, 0, this.mImgWidth, this.mImgHeight);
+                g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
                 // Each pass draws the segment from point i to i+1; with fewer than two points
                 // nothing is drawn.
                 for (int i = 0; i < this.mPoints.Count - 1; i++)
                 {
                     FH2DPoint pt1 = this.m2DRdrUtil.WorldToScreen(this.mPoints[i], (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
                     FH2DPoint pt2 = this.m2DRdrUtil.WorldToScreen(this.mPoints[i + 1], (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
-                    g.DrawLine(new Pen(Brushes.Red, 8), new System.Drawing.PointF((float)pt1.X, (float)pt1.Y), new System.Drawing.PointF((float)pt2.X, (float)pt2.Y));
+                    using (Pen lPen = new Pen(Brushes.Red, 8))
+                        g.DrawLine(lPen, new System.Drawing.PointF((float)pt1.X, (float)pt1.Y), new System.Drawing.PointF((float)pt2.X, (float)pt2.Y));
                 }
             }
 
+            // The converter copies the pixels, so the bitmap can go.
             this.mImage.Source = FHBitmapToImageSourceConverter.BitmapToBitmapSource(bmp);
+            bmp.Dispose();
         }
 
         private void UpdateSetViewImage()
@@ -132,9 +135,11 @@ namespace ElmeBex.UI.Xaml
                 rBb.AddPoint(this.mMouseDownScreenPos);
                 rBb.AddPoint(this.mLastMouseScreenPos);
                 g.DrawRectangle(p, (int)rBb.Min.X, (int)rBb.Min.Y, (int)(rBb.Max.X - rBb.Min.X), (int)(rBb.Max.Y - rBb.Min.Y));
+                p.Dispose();
             }
 
             this.mSetViewTmpImage.Source = FHBitmapToImageSourceConverter.BitmapToBitmapSource(bmp);
+            bmp.Dispose();
         }
 
         //============================================================================
@@ -168,7 +173,11 @@ namespace ElmeBex.UI.Xaml
                 // The navigator is added before the animation starts so it shows while the panel
                 // grows.
                 Grid.SetRow(mNavigator, 1);
-                this.GridMenuNavigation.Children.Add(mNavigator);
+                // Reopened within a closing animation, the navigator is still a child.
+                if (!this.GridMenuNavigation.Children.Contains(mNavigator))
+                {
+                    this.GridMenuNavigation.Children.Add(mNavigator);
+                }
                 this.mMenuOpened = true;
             }
             else
@@ -217,6 +226,7 @@ namespace ElmeBex.UI.Xaml
                 g.FillRectangle(Brushes.Transparent, 0, 0, (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
             }
             this.mSetViewTmpImage.Source = FHBitmapToImageSourceConverter.BitmapToBitmapSource(bmp);
+            bmp.Dispose();
         }
 
         private void MNavigator_FitToContent()
@@ -323,9 +333,15 @@ namespace ElmeBex.UI.Xaml
             FH2DBoundingBox rBb = new FH2DBoundingBox();
             rBb.AddPoint(this.mMouseDownScreenPos);
             rBb.AddPoint(this.mLastMouseScreenPos);
+            // A click without a drag gives no box, and the view stays as it was.
+            if (FHDouble.IsZero(rBb.Width) && FHDouble.IsZero(rBb.Height))
+            {
+                return;
+            }
             double dZoom = 0;
             // The scale follows the longer side of the box. For example, a grid 800 wide and a box
-            // 200x100 give 800/200 = 4, which is added to the current distance.
+            // 200x100 give 800/200 = 4, which multiplies the current distance within the zoom
+            // limits.
             if(FHDouble.IsHigher(rBb.Width, rBb.Height))
             {
                 dZoom = this.mGridContent.ActualWidth / rBb.Width;
@@ -335,7 +351,7 @@ namespace ElmeBex.UI.Xaml
                 dZoom = this.mGridContent.ActualHeight / rBb.Height;
             }
             double dPrevDistance = this.m2DRdrUtil.Distance;
-            double dNewDistance = dPrevDistance + dZoom;
+            double dNewDistance = Math.Min(Math.Max(dPrevDistance * dZoom, this.mMinZoom / 100.0), this.mMaxZoom / 100.0);
             
             FH2DPoint rPtPrevMin = this.m2DRdrUtil.ScreenToWorld(rBb.Min, (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
             FH2DPoint rPtPrevMax = this.m2DRdrUtil.ScreenToWorld(rBb.Max, (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
@@ -345,12 +361,12 @@ namespace ElmeBex.UI.Xaml
             
             this.m2DRdrUtil.SetViewDistance(dNewDistance);
             // This uses the same anchoring as the wheel handler, so the box centre lands at the
-            // release position.
+            // centre of the view.
             this.m2DRdrUtil.SetViewOffset(new FH2DPoint(0, 0));
             FH2DPoint rNewMousePos = this.m2DRdrUtil.WorldToScreen(rPtMiddle, (int)mGridContent.ActualWidth, (int)mGridContent.ActualHeight);
             FH2DPoint rOffset = new FH2DPoint(0, 0);
-            rOffset.X = rNewMousePos.X - this.mLastMouseScreenPos.X;
-            rOffset.Y = rNewMousePos.Y - this.mLastMouseScreenPos.Y;
+            rOffset.X = rNewMousePos.X - this.mGridContent.ActualWidth / 2;
+            rOffset.Y = rNewMousePos.Y - this.mGridContent.ActualHeight / 2;
             this.m2DRdrUtil.SetViewOffset(rOffset);
 
             this.UpdateImage();
