@@ -32,8 +32,10 @@ namespace RevitUtilities.App
             {
                 this.Initialise(inRvtUIControlledApplication, inAppSettings);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                FHLog.LogException(ex);
+                return Result.Failed;
             }
 
             return Result.Succeeded;

@@ -46,10 +46,10 @@ namespace RevitUtilities.Doc
             string value = "";
             FormatOptions formatOptions = this.RvtDocument.GetUnits().GetFormatOptions(unitType);
             double dv = UnitUtils.ConvertFromInternalUnits(internalValue, formatOptions.DisplayUnits);
-            // Rounds to the nearest multiple of the display accuracy: with accuracy 0.5, a value
-            // of 12.3 gives 24.6, rounded to 25, times 0.5 gives 12.5.
+            // Rounds to the nearest multiple of the display accuracy, halves away from zero: with
+            // accuracy 0.5, a value of 12.3 gives 24.6, rounded to 25, times 0.5 gives 12.5.
             decimal Dividend = decimal.Divide(new decimal(dv), new decimal(formatOptions.Accuracy));
-            decimal rounded = decimal.Round(Dividend);
+            decimal rounded = decimal.Round(Dividend, MidpointRounding.AwayFromZero);
             value = decimal.Multiply(rounded, new decimal(formatOptions.Accuracy)).ToString();
             // The symbol label is appended only when the display format has a unit symbol, so
             // values without one come back as a bare number.
