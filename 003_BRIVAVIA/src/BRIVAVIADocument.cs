@@ -588,6 +588,7 @@ namespace BRIVAVIA
                     brivaviaMaterialP.Thickness = epaisseurParement / iNb;
                     brivaviaMaterialP.RvtFunctionAssignment = MaterialFunctionAssignment.Substrate;
                     result.Add(brivaviaMaterialP);
+                    nbInter++;
 
                     // Only a count of 2 adds a second, identical sheet layer.
                     if (iNb == 2)

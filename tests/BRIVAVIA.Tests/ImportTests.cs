@@ -72,7 +72,8 @@ namespace BRIVAVIA.Tests
                 "Substrate 18 CBC_BA18" }, Layers(doc, type));
             CompoundStructure structure = type.GetCompoundStructure();
             Assert.Equal(1, structure.GetNumberOfShellLayers(ShellLayerType.Exterior));
-            Assert.Equal(3, structure.GetNumberOfShellLayers(ShellLayerType.Interior));
+            // The interior shell runs from the vapour barrier to the inside face.
+            Assert.Equal(4, structure.GetNumberOfShellLayers(ShellLayerType.Interior));
             // The copied material carries a thermal asset of its own, at that conductivity (internal units: per foot).
             var isolant = (Material)doc.GetElement(structure.GetLayers()[2].MaterialId);
             Assert.Equal(0.0400138 / 0.3048, ((PropertySetElement)doc.GetElement(isolant.ThermalAssetId)).GetThermalAsset().ThermalConductivity, 6);
