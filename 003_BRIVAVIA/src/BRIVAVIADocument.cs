@@ -547,12 +547,15 @@ namespace BRIVAVIA
                         brivaviaMaterial.GabaritName = @"";
                         // This extra layer fills the gap between the total thickness and the
                         // cladding thickness. For example, a total of 63 with cladding of 26 gives
-                        // 37 mm.
+                        // 37 mm. Without a gap, no layer is added.
                         brivaviaMaterial.Thickness = epaisseurTotale - epaisseurParement;
                         brivaviaMaterial.ThermicConductivity = 0;
                         brivaviaMaterial.RvtFunctionAssignment = MaterialFunctionAssignment.Substrate;
-                        result.Add(brivaviaMaterial);
-                        nbInter++;
+                        if (FHDouble.IsHigher(brivaviaMaterial.Thickness, 0))
+                        {
+                            result.Add(brivaviaMaterial);
+                            nbInter++;
+                        }
                     }
 
 
