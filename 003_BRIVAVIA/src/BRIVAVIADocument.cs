@@ -486,6 +486,8 @@ namespace BRIVAVIA
 
 
             // Layer Thermo réactif interieur - partie 1
+            // Its thickness is part of the interior lining's total, read with the cladding below.
+            double lInternalIsolantThickness = 0;
             {
                 string sResistanceThermiquePartie1 = inSolution.GetPropertyValue("83CB69D0-65D8-4FBD-8BB8-9E30D9B2E469"); // lis_M2_C_W_1
                 string sResistanceThermiquePartie1Epaisseur = inSolution.GetPropertyValue("78BDF282-588F-466C-8B37-6CAF10008BD5"); // e1
@@ -511,6 +513,7 @@ namespace BRIVAVIA
                         brivaviaMaterial.RvtFunctionAssignment = MaterialFunctionAssignment.Structure;
                         result.Add(brivaviaMaterial);
                         nbInter++;
+                        lInternalIsolantThickness = thermicConductivity;
                     }
 
 
@@ -546,9 +549,10 @@ namespace BRIVAVIA
                         BRIVAVIAMaterial brivaviaMaterial = new BRIVAVIAMaterial();
                         brivaviaMaterial.GabaritName = @"";
                         // This extra layer fills the gap between the total thickness and the
-                        // cladding thickness. For example, a total of 63 with cladding of 26 gives
-                        // 37 mm. Without a gap, no layer is added.
-                        brivaviaMaterial.Thickness = epaisseurTotale - epaisseurParement;
+                        // cladding thickness, less the interior insulation that sits in it. For
+                        // example, a total of 63 with cladding of 26 gives 37 mm. Without a gap,
+                        // no layer is added.
+                        brivaviaMaterial.Thickness = epaisseurTotale - epaisseurParement - lInternalIsolantThickness;
                         brivaviaMaterial.ThermicConductivity = 0;
                         brivaviaMaterial.RvtFunctionAssignment = MaterialFunctionAssignment.Substrate;
                         if (FHDouble.IsHigher(brivaviaMaterial.Thickness, 0))

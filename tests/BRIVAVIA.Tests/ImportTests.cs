@@ -62,18 +62,18 @@ namespace BRIVAVIA.Tests
             Assert.Equal(WallFunction.Exterior, type.Function);
             Assert.False(sol.IsChecked);
             // Structure insulation: 145 mm over the wall's 5.03 m².K/W less the inner insulation's 45 mm / 0.032 gives 0.040 W/(m.K).
+            // The 63 mm interior lining is the inner insulation and the BA18, with no filler left.
             Assert.Equal(new[] {
                 "Substrate 8 Aspects panneaux",
                 "Structure 10 CBC Voile Travaillant",
                 "Structure 145 " + Isolant(0.040),
                 "Membrane 0 Membrane pare-vapeur",
                 "Structure 45 " + Isolant(0.032),
-                "Substrate 45 -",
                 "Substrate 18 CBC_BA18" }, Layers(doc, type));
             CompoundStructure structure = type.GetCompoundStructure();
             Assert.Equal(1, structure.GetNumberOfShellLayers(ShellLayerType.Exterior));
             // The interior shell runs from the vapour barrier to the inside face.
-            Assert.Equal(4, structure.GetNumberOfShellLayers(ShellLayerType.Interior));
+            Assert.Equal(3, structure.GetNumberOfShellLayers(ShellLayerType.Interior));
             // The copied material carries a thermal asset of its own, at that conductivity (internal units: per foot).
             var isolant = (Material)doc.GetElement(structure.GetLayers()[2].MaterialId);
             Assert.Equal(0.0400138 / 0.3048, ((PropertySetElement)doc.GetElement(isolant.ThermalAssetId)).GetThermalAsset().ThermalConductivity, 6);
