@@ -565,11 +565,13 @@ namespace BRIVAVIA
 
                     BRIVAVIAMaterial brivaviaMaterialP = new BRIVAVIAMaterial();
                     // The type string is read as a sheet count in its first character and a
-                    // material name from index 2 on. For example, "2 BA13" gives 2 sheets of BA13.
-                    // A string shorter than two characters makes Substring throw.
+                    // material name from index 2 on. For example, "2 BA13" gives 2 sheets of BA13;
+                    // a first character that is not a digit counts as one sheet. A string shorter
+                    // than two characters makes Substring throw.
                     string sType = typeParement.Substring(0, 1);
                     int iNb = 1;
-                    int.TryParse(sType, out iNb);
+                    if (!int.TryParse(sType, out iNb))
+                        iNb = 1;
 
                     string sMatName = typeParement.Substring(2);
                     
@@ -733,7 +735,8 @@ namespace BRIVAVIA
 
                     string sType = typeParement.Substring(0, 1);
                     int iNb = 1;
-                    int.TryParse(sType, out iNb);
+                    if (!int.TryParse(sType, out iNb))
+                        iNb = 1;
 
                     string sMatName = typeParement.Substring(2);
                     // Spaces are removed and the name is lowercased, so "BA 15 F" and "ba15f" both
@@ -867,7 +870,8 @@ namespace BRIVAVIA
 
                     string sType = typeParement.Substring(0, 1);
                     int iNb = 1;
-                    int.TryParse(sType, out iNb);
+                    if (!int.TryParse(sType, out iNb))
+                        iNb = 1;
 
                     string sMatName = typeParement.Substring(2);
                     sMatName = sMatName.Replace(" ", "");
