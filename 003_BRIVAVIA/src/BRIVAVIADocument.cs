@@ -959,106 +959,110 @@ namespace BRIVAVIA
 
             // Opens the gabarit file
             FHLog.LogMessage("Open Gabarit File", new FHParameter("Gabarit Path", gabaritPath));
-            // The template is opened as a separate document. It must reach the final Close call,
-            // or it stays open in the session.
+            // The template is opened as a separate document. It is closed in the finally block
+            // below, even when a step throws, so it never stays open in the session.
             Document gabaritRvtDocument = RvtDocument.Application.OpenDocumentFile(gabaritPath);
-            FHRevitDocument gabaritDoc = new FHRevitDocument(gabaritRvtDocument);
-            List<Material> gabaritDocMaterials = gabaritDoc.FindAllElements<Material>(BuiltInCategory.OST_Materials);
-            FHLog.LogMessage("Get list of materials in gabarit document", new FHParameter("Materials number", gabaritDocMaterials.Count.ToString()));
-
-
-            FHLog.LogMessage("Get list of materials to create");
-            int nbInter = 0;
-            int nbExter = 0;
-            List<BRIVAVIAMaterial> newSolutionMaterials = GetSolutionMaterials(inSolution, out nbInter, out nbExter);
-
-            // Materials are created in the template, not in this document, so they can be copied
-            // over with their thermal assets in a single CopyElements call.
-            using (FHTransaction tr = new FHTransaction(gabaritRvtDocument, "Create Materials", true))
+            try
             {
-                tr.Start();
-                foreach (BRIVAVIAMaterial brivaviaMaterial in newSolutionMaterials)
+                FHRevitDocument gabaritDoc = new FHRevitDocument(gabaritRvtDocument);
+                List<Material> gabaritDocMaterials = gabaritDoc.FindAllElements<Material>(BuiltInCategory.OST_Materials);
+                FHLog.LogMessage("Get list of materials in gabarit document", new FHParameter("Materials number", gabaritDocMaterials.Count.ToString()));
+
+
+                FHLog.LogMessage("Get list of materials to create");
+                int nbInter = 0;
+                int nbExter = 0;
+                List<BRIVAVIAMaterial> newSolutionMaterials = GetSolutionMaterials(inSolution, out nbInter, out nbExter);
+
+                // Materials are created in the template, not in this document, so they can be copied
+                // over with their thermal assets in a single CopyElements call.
+                using (FHTransaction tr = new FHTransaction(gabaritRvtDocument, "Create Materials", true))
                 {
-                    // Layers whose template name is not found in the template are skipped here.
-                    // They get no material in GenerateRvtLayers.
-                    Material gabaritDocMat = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.GabaritName);
-
-
-                    if (gabaritDocMat != null)
+                    tr.Start();
+                    foreach (BRIVAVIAMaterial brivaviaMaterial in newSolutionMaterials)
                     {
-                        Material thisDocMaterial = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.ToString());
+                        // Layers whose template name is not found in the template are skipped here.
+                        // They get no material in GenerateRvtLayers.
+                        Material gabaritDocMat = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.GabaritName);
 
-                        // A material is created only if neither the template nor this document
-                        // already has one with the suffixed name. When this document already has
-                        // it, nothing is copied, and the existing material is found by name later.
-                        if (thisDocMaterial == null && materials.Find(x => x.Name == brivaviaMaterial.ToString()) == null)
+
+                        if (gabaritDocMat != null)
                         {
-                            // Le matériaux n'existe pas dans le document en cours, on est besoin de le creer
+                            Material thisDocMaterial = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.ToString());
 
-                            thisDocMaterial = gabaritDocMat.Duplicate(brivaviaMaterial.ToString());
-                            gabaritDocMaterials.Add(thisDocMaterial);
-                            if (!FHDouble.IsZero(brivaviaMaterial.ThermicConductivity))
+                            // A material is created only if neither the template nor this document
+                            // already has one with the suffixed name. When this document already has
+                            // it, nothing is copied, and the existing material is found by name later.
+                            if (thisDocMaterial == null && materials.Find(x => x.Name == brivaviaMaterial.ToString()) == null)
                             {
-                                // The thermal asset is copied instead of edited, because the
-                                // duplicated material still shares its asset with the template
-                                // material. Editing it would also change the source.
-                                PropertySetElement propSetElem = gabaritRvtDocument.GetElement(thisDocMaterial.ThermalAssetId) as PropertySetElement;
-                                if (propSetElem != null)
+                                // Le matériaux n'existe pas dans le document en cours, on est besoin de le creer
+
+                                thisDocMaterial = gabaritDocMat.Duplicate(brivaviaMaterial.ToString());
+                                gabaritDocMaterials.Add(thisDocMaterial);
+                                if (!FHDouble.IsZero(brivaviaMaterial.ThermicConductivity))
                                 {
-                                    ThermalAsset newThermalAsset = propSetElem.GetThermalAsset().Copy();
+                                    // The thermal asset is copied instead of edited, because the
+                                    // duplicated material still shares its asset with the template
+                                    // material. Editing it would also change the source.
+                                    PropertySetElement propSetElem = gabaritRvtDocument.GetElement(thisDocMaterial.ThermalAssetId) as PropertySetElement;
+                                    if (propSetElem != null)
+                                    {
+                                        ThermalAsset newThermalAsset = propSetElem.GetThermalAsset().Copy();
 
-                                    newThermalAsset.Name = brivaviaMaterial.ToString();
+                                        newThermalAsset.Name = brivaviaMaterial.ToString();
 
-                                    // The conductivity is stored in W/(m·K) and converted to Revit
-                                    // internal units before it is assigned.
-                                    newThermalAsset.ThermalConductivity = UnitUtils.ConvertToInternalUnits(brivaviaMaterial.ThermicConductivity, UnitTypeId.WattsPerMeterKelvin);
+                                        // The conductivity is stored in W/(m·K) and converted to Revit
+                                        // internal units before it is assigned.
+                                        newThermalAsset.ThermalConductivity = UnitUtils.ConvertToInternalUnits(brivaviaMaterial.ThermicConductivity, UnitTypeId.WattsPerMeterKelvin);
 
-                                    Element newTempAssestPropSetElem = PropertySetElement.Create(thisDocMaterial.Document, newThermalAsset);
+                                        Element newTempAssestPropSetElem = PropertySetElement.Create(thisDocMaterial.Document, newThermalAsset);
 
-                                    thisDocMaterial.ThermalAssetId = newTempAssestPropSetElem.Id;
+                                        thisDocMaterial.ThermalAssetId = newTempAssestPropSetElem.Id;
+                                    }
                                 }
                             }
-                        }
 
 
-                        if (thisDocMaterial != null)
-                        {
-                            // Only materials found or created in the template are copied. A
-                            // material that already exists in this document stays null and is not
-                            // added.
-                            rvtDuplicateMaterialNames.Add(thisDocMaterial.Id);
+                            if (thisDocMaterial != null)
+                            {
+                                // Only materials found or created in the template are copied. A
+                                // material that already exists in this document stays null and is not
+                                // added.
+                                rvtDuplicateMaterialNames.Add(thisDocMaterial.Id);
+                            }
                         }
                     }
+                    tr.Commit();
                 }
-                tr.Commit();
+
+
+                if (rvtDuplicateMaterialNames.Count > 0)
+                {
+                    FHLog.LogMessage("Copy Elements to current document");
+                    CopyPasteOptions opt = new CopyPasteOptions();
+                    // On a name clash, the materials already in this document are kept and the
+                    // template copies are dropped.
+                    opt.SetDuplicateTypeNamesHandler(new BRIVAVIADuplicateTypeNamesHandler());
+                    ICollection<ElementId> newIds = ElementTransformUtils.CopyElements(
+                        gabaritRvtDocument,
+                        rvtDuplicateMaterialNames,
+                        RvtDocument,
+                        Transform.Identity,
+                        opt);
+
+                    // The call throws if the copy produced no new elements.
+                    FHException.ThrowIfFalse(newIds.Count > 0, "ImportMAterialsFromGabarit : cannot copy elements");
+                }
+                else
+                {
+                    FHLog.LogMessage("No need to copy elements");
+                }
             }
-
-
-            if (rvtDuplicateMaterialNames.Count > 0)
+            finally
             {
-                FHLog.LogMessage("Copy Elements to current document");
-                CopyPasteOptions opt = new CopyPasteOptions();
-                // On a name clash, the materials already in this document are kept and the
-                // template copies are dropped.
-                opt.SetDuplicateTypeNamesHandler(new BRIVAVIADuplicateTypeNamesHandler());
-                ICollection<ElementId> newIds = ElementTransformUtils.CopyElements(
-                    gabaritRvtDocument,
-                    rvtDuplicateMaterialNames,
-                    RvtDocument,
-                    Transform.Identity,
-                    opt);
-
-                // The call throws if the copy produced no new elements.
-                FHException.ThrowIfFalse(newIds.Count > 0, "ImportMAterialsFromGabarit : cannot copy elements");
+                // Closing with false discards the materials created in the template.
+                gabaritRvtDocument.Close(false);
             }
-            else
-            {
-                FHLog.LogMessage("No need to copy elements");
-            }
-
-
-            // Closing with false discards the materials created in the template.
-            gabaritRvtDocument.Close(false);
         }
 
         public class BRIVAVIADuplicateTypeNamesHandler : IDuplicateTypeNamesHandler
