@@ -351,11 +351,13 @@ namespace BRIVAVIA.Dialogs
         private void ManageImportSolutionsBtnVisibility()
         {
             // For the two material kinds the import button is hidden instead of disabled, and
-            // IsEnabled is left unchanged.
+            // IsEnabled is left unchanged. Any other kind shows it again, as the dialog is reused
+            // from one kind to the next.
             if (mCurrentParoisId == BRIVAVIAParoisManager.sStructuralWoodMaterialsId || mCurrentParoisId == BRIVAVIAParoisManager.sPanelsMaterialsId)
                 this.ButtonImportSolutions.Visibility = System.Windows.Visibility.Hidden;
             else
             {
+                this.ButtonImportSolutions.Visibility = System.Windows.Visibility.Visible;
                 bool enabled = false;
                 foreach ( BRIVAVIASolution sol in mCurrentSolutions)
                 {
