@@ -223,10 +223,10 @@ namespace BRIVAVIA.Dialogs
             Grid_SolutionItems.Children.Clear();
             Grid_SolutionItemsHeader.Children.Clear();
 
-            // Page count is always at least 1, even with no solutions, so an empty list still
-            // shows page 1 of 1. An exact multiple of 25 gets one extra, empty page: 50 solutions
-            // give 50/25+1 = 3 pages, the last one showing no rows.
-            int pageCount = ((mCurrentSolutions.Count / mMaxSolutionsItemsPerPage) + 1);
+            // Page count is always at least 1, even with no solutions ((0-1)/25 is 0), so an empty
+            // list still shows page 1 of 1. An exact multiple of 25 fills its last page: 50
+            // solutions give 49/25+1 = 2 pages, 51 give 3.
+            int pageCount = (((mCurrentSolutions.Count - 1) / mMaxSolutionsItemsPerPage) + 1);
             // Clamps the index down after filtering shrinks the list. There is no clamp below
             // zero, so a negative index from Navigate reaches the loop bounds unchanged.
             if (mCurrentSolutionsPageIndex > pageCount - 1)
