@@ -75,8 +75,8 @@ namespace BRIVAVIA.Dialogs.Controls
                 stack_parameters.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             }
 
-            // Counts only accepted parameters, so the first one that SetData accepts gets the
-            // checked radio button, even if it is not exclusive.
+            // Counts only accepted exclusive parameters, so the first exclusive one that SetData
+            // accepts gets the checked radio button, even after non-exclusive ones.
             int i = 0;
             foreach (BRIVAVIAConfiguration.BRIVAVIAParameter BRIVAVIAParam in inGroup.Parameters)
             {
@@ -114,6 +114,7 @@ namespace BRIVAVIA.Dialogs.Controls
                         rb.Margin = new Thickness(0, 10, 0, 0);
 
                         AllRadioButtonsParameters.Add(rb);
+                        i++;
                     }
                     else
                     {
@@ -129,9 +130,6 @@ namespace BRIVAVIA.Dialogs.Controls
                     b.BorderBrush = Brushes.Black;
                     b.Margin = new Thickness(16, 16, 16, 16);
                     stack_parameters.Children.Add(b);
-
-
-                    i++;
                 }
             }
 
