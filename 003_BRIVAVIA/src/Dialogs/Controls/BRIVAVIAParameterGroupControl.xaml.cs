@@ -41,6 +41,7 @@ namespace BRIVAVIA.Dialogs.Controls
             AllParameters.Clear();
             AllRadioButtonsParameters.Clear();
             stack_parameters.Children.Clear();
+            ToolGrid.Children.Clear();
         }
         /// <summary>
         /// True as soon as any one parameter reports a change; an empty group reports false.
@@ -59,7 +60,7 @@ namespace BRIVAVIA.Dialogs.Controls
         public BRIVAVIAConfiguration.BRIVAVIAParameterGroup BRIVAVIAParameterGroup;
         /// <summary>
         /// Rebuilds the panel from scratch, so calling it again replaces the previous parameter
-        /// controls in the stack panel.
+        /// controls in the stack panel and the previous buttons in the tool grid.
         /// </summary>
         public void SetData(BRIVAVIAConfiguration.BRIVAVIAParameterGroup inGroup)
         {
