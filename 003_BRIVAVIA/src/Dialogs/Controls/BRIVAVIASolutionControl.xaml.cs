@@ -266,14 +266,16 @@ namespace BRIVAVIA.Dialogs.Controls
             int iFullWidth = 200;
 
             // Opening adds the detail panel below the row before animating its height from 0 to
-            // 200; closing animates from 200 to 0.
+            // 200; closing animates from 200 to 0. A panel reopened while it is still closing is
+            // still a child of the grid, so it is not added again.
             if ( mAdvancedSolutionShowed == false)
             {
                 mAdvancedSolutionGrid.OpenAdvancedSolution();
 
                 Grid.SetRow(mAdvancedSolutionGrid, 1);
 
-                BRIVAVIASolutionGrid.Children.Add(mAdvancedSolutionGrid);
+                if (!BRIVAVIASolutionGrid.Children.Contains(mAdvancedSolutionGrid))
+                    BRIVAVIASolutionGrid.Children.Add(mAdvancedSolutionGrid);
                 brivavia_solutions_border.Tag = "advanced";
                 mAdvancedSolutionShowed = true;
             }
