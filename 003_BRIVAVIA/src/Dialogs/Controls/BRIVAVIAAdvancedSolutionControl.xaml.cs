@@ -45,11 +45,11 @@ namespace BRIVAVIA.Dialogs.Controls
                     Grid.SetColumn(label, 0);
                     grid.Children.Add(label);
 
-                    // This property is shown as a clickable link. new Uri throws if the value is
-                    // not an absolute URI.
-                    if (propRef.Guid == "BCA32353-C3FB-442E-A40C-71CC4D13CE49" && !string.IsNullOrEmpty(prop.Value))
+                    // This property is shown as a clickable link when its value is an absolute
+                    // URI, and as plain text otherwise.
+                    if (propRef.Guid == "BCA32353-C3FB-442E-A40C-71CC4D13CE49" && Uri.TryCreate(prop.Value, UriKind.Absolute, out Uri lUri))
                     {
-                        System.Windows.Documents.Hyperlink hyperLink = new System.Windows.Documents.Hyperlink(new System.Windows.Documents.Run(prop.Value)) { NavigateUri = new Uri(prop.Value) };
+                        System.Windows.Documents.Hyperlink hyperLink = new System.Windows.Documents.Hyperlink(new System.Windows.Documents.Run(prop.Value)) { NavigateUri = lUri };
                         hyperLink.RequestNavigate += this.Hyperlink_RequestNavigate;
 
                         TextBlock valueBlock = new TextBlock(hyperLink);
