@@ -204,7 +204,7 @@ namespace BRIVAVIA.Commands
   {
     public BRIVAVIAStartRoofConfigurator() : base() 
     {
-      CommandId = "BRIVAVIA_StartBaseFloorConfiguratorId";
+      CommandId = "BRIVAVIA_StartRoofConfiguratorId";
       CommandName = Properties.Resources.BRIVAVIA_CmdName_StartRoofConfigurator;
       CommandImageFileName = @"img\brivavia_roof_cmd_small.png";
       CommandLargeImageFileName = @"img\brivavia_roof_cmd.png";
