@@ -474,11 +474,10 @@ namespace BRIVAVIA
 
             // isolant intérieur //
             string lInternalIsolantThickness = inSolution.GetPropertyValue("83CB69D0-65D8-4FBD-8BB8-9E30D9B2E469");
-            // The text "0" is excluded here so that an explicit zero insulation falls through to
-            // the internal counter-frame branch. A value such as "0.0" gets past this test, but it
-            // is then dropped by the IsZero check, and in that case no counter-frame is drawn
-            // either.
-            if (!string.IsNullOrEmpty(lInternalIsolantThickness) && lInternalIsolantThickness != "0")
+            // A zero value, written "0" or "0.0", is excluded here so that an explicit zero
+            // insulation falls through to the internal counter-frame branch.
+            if (!string.IsNullOrEmpty(lInternalIsolantThickness)
+                && !(ElmeBex.Maths.FHDouble.FromString(lInternalIsolantThickness, out double lZeroValue) && ElmeBex.Maths.FHDouble.IsZero(lZeroValue, 1e-06)))
             {
                 double lInternalIsolantValue = 0.0;
                 FHException.ThrowIfFalse(ElmeBex.Maths.FHDouble.FromString(lInternalIsolantThickness, out lInternalIsolantValue),
