@@ -894,8 +894,8 @@ namespace BRIVAVIA
                 (int)lLayerCalcThickness);
 
             // The layer height is truncated to an int before being added, so this edge matches the
-            // filled rectangle exactly. The returned position and the tooltip mapping use the
-            // untruncated ratio, so the two drift apart slightly from layer to layer.
+            // filled rectangle exactly. The tooltip mapping uses the untruncated ratio, so the two
+            // drift apart by less than a pixel per layer.
             endY = startY + ((int)lLayerCalcThickness);
 
             if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kIsolantType)
@@ -1089,11 +1089,9 @@ namespace BRIVAVIA
                 DrawOssature(inGraphics, inRatioThickness, startY, endY, inLayer);
             }
 
-            // Returns one pixel past the truncated bottom edge, so each next layer starts one
-            // pixel lower. That is a one-pixel gap per layer, and it adds up: with eight layers
-            // the last band ends about eight pixels below what the thickness ratio alone would
-            // give.
-            return ((int)endY) + 1;
+            // Returns the truncated bottom edge, where the next layer starts, so no gap is left
+            // between the bands.
+            return (int)endY;
         }
     }
 }
