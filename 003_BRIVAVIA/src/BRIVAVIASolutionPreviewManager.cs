@@ -748,53 +748,54 @@ namespace BRIVAVIA
         /// </summary>
         public static System.Windows.Media.ImageSource GeneratePreview(BRIVAVIASolution inSolution)
         {
-            Bitmap lBitmap = new Bitmap(BRIVAVIAPreviewConfig.sImgWidth, BRIVAVIAPreviewConfig.sImgHeight);
-
-            using (Graphics g = Graphics.FromImage(lBitmap))
+            using (Bitmap lBitmap = new Bitmap(BRIVAVIAPreviewConfig.sImgWidth, BRIVAVIAPreviewConfig.sImgHeight))
             {
-                g.SmoothingMode = SmoothingMode.HighQuality;
-
-                // Big border
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY);
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY);
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY);
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY);
-                // -------------------- //
-
-                List<BRIVAVIAParoisLayer> lLayers = GetParoisLayers(inSolution);
-
-                double lTotalThickness = 0.0;
-
-                // With no layers, only the red frame is returned.
-                if (lLayers.Count == 0)
+                using (Graphics g = Graphics.FromImage(lBitmap))
                 {
-                    return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
-                }
-                else
-                {
-                    foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                    g.SmoothingMode = SmoothingMode.HighQuality;
+
+                    // Big border
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY);
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY);
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY);
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY);
+                    // -------------------- //
+
+                    List<BRIVAVIAParoisLayer> lLayers = GetParoisLayers(inSolution);
+
+                    double lTotalThickness = 0.0;
+
+                    // With no layers, only the red frame is returned.
+                    if (lLayers.Count == 0)
                     {
-                        lTotalThickness += lLayer.mThickness;
+                        return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
                     }
-
-                    // This guards the division below. A list made only of zero-thickness layers
-                    // would otherwise give an infinite ratio.
-                    FHException.ThrowIfFalse(!ElmeBex.Maths.FHDouble.IsZero(lTotalThickness, 1e-06),
-                        "BRIVAVIASolutionPreviewManager.GeneratePreview : solution thickness has 0 width");
-
-
-                    double lRatioThickness = BRIVAVIAPreviewConfig.sSolutionHeight / lTotalThickness;
-                    // Each layer returns the y position where the next one starts, so the order of
-                    // the list is the top-to-bottom order of the drawing.
-                    int lCurPosOfParoi = BRIVAVIAPreviewConfig.sStartY;
-                    foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                    else
                     {
-                        lCurPosOfParoi = DrawOneLayer(g, lLayer, lCurPosOfParoi, lRatioThickness);
+                        foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                        {
+                            lTotalThickness += lLayer.mThickness;
+                        }
+
+                        // This guards the division below. A list made only of zero-thickness layers
+                        // would otherwise give an infinite ratio.
+                        FHException.ThrowIfFalse(!ElmeBex.Maths.FHDouble.IsZero(lTotalThickness, 1e-06),
+                            "BRIVAVIASolutionPreviewManager.GeneratePreview : solution thickness has 0 width");
+
+
+                        double lRatioThickness = BRIVAVIAPreviewConfig.sSolutionHeight / lTotalThickness;
+                        // Each layer returns the y position where the next one starts, so the order of
+                        // the list is the top-to-bottom order of the drawing.
+                        int lCurPosOfParoi = BRIVAVIAPreviewConfig.sStartY;
+                        foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                        {
+                            lCurPosOfParoi = DrawOneLayer(g, lLayer, lCurPosOfParoi, lRatioThickness);
+                        }
                     }
                 }
+
+                return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
             }
-
-            return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
         }
 
         static private void DrawOssature(System.Drawing.Graphics inGraphics,
