@@ -915,13 +915,13 @@ namespace BRIVAVIA
                     // The upper arc spans a quarter of the band height and the lower arc is offset
                     // by half a wave. Together with the two slanted lines this draws one zigzag
                     // wave of insulation per step.
-                    inGraphics.DrawArc(new Pen(Brushes.Black), (int)lCurX, (int)startY, (int)lNbrOscillations, (int)((endY - startY) / 4), 0, -180);
-                    inGraphics.DrawArc(new Pen(Brushes.Black), (int)(lCurX + lNbrOscillations / 2.0), (int)(endY - ((endY - startY) / 4)), (int)lNbrOscillations, (int)((endY - startY) / 4), 0, 180);
+                    inGraphics.DrawArc(Pens.Black, (int)lCurX, (int)startY, (int)lNbrOscillations, (int)((endY - startY) / 4), 0, -180);
+                    inGraphics.DrawArc(Pens.Black, (int)(lCurX + lNbrOscillations / 2.0), (int)(endY - ((endY - startY) / 4)), (int)lNbrOscillations, (int)((endY - startY) / 4), 0, 180);
 
-                    inGraphics.DrawLine(new Pen(Brushes.Black),
+                    inGraphics.DrawLine(Pens.Black,
                         new PointF((float)(lCurX + lNbrOscillations), (float)(startY + ((endY - startY) / 8))),
                         new PointF((float)(lCurX + lNbrOscillations / 2.0), (float)(endY - ((endY - startY) / 8))));
-                    inGraphics.DrawLine(new Pen(Brushes.Black),
+                    inGraphics.DrawLine(Pens.Black,
                         new PointF((float)(lCurX), (float)(startY + ((endY - startY) / 8))),
                         new PointF((float)(lCurX + lNbrOscillations / 2.0), (float)(endY - ((endY - startY) / 8))));
 
@@ -942,9 +942,9 @@ namespace BRIVAVIA
                 {
                     PointF lStart = new PointF((float)lX, (float)lCurY);
                     PointF lEnd = new PointF((float)lX - (float)lRatioX * 2, (float)lCurY + (float)lLayerCalcThickness);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
                     lEnd = new PointF((float)lX + (float)lRatioX * 2, (float)lCurY + (float)lLayerCalcThickness);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
                 }
             }
             else if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kAntiRainType
@@ -961,12 +961,15 @@ namespace BRIVAVIA
 
                 double lCurX = BRIVAVIAPreviewConfig.sStartX;
 
-                while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
+                using (Pen lPen = new Pen(Color.White, 2.0f))
                 {
-                    PointF lStart = new PointF((float)lCurX, (float)lCurY);
-                    PointF lEnd = new PointF((float)lCurX + (float)lNbrLinesWidth / 2, (float)lCurY);
-                    inGraphics.DrawLine(new Pen(Color.White, 2.0f), lStart, lEnd);
-                    lCurX += (float)lNbrLinesWidth;
+                    while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
+                    {
+                        PointF lStart = new PointF((float)lCurX, (float)lCurY);
+                        PointF lEnd = new PointF((float)lCurX + (float)lNbrLinesWidth / 2, (float)lCurY);
+                        inGraphics.DrawLine(lPen, lStart, lEnd);
+                        lCurX += (float)lNbrLinesWidth;
+                    }
                 }
             }
             else if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kITEType)
@@ -977,41 +980,44 @@ namespace BRIVAVIA
                 double lNbrLinesWidth = BRIVAVIAPreviewConfig.sAlveolesDeltaX + BRIVAVIAPreviewConfig.sAlveolesWidth;
                 double lCurX = BRIVAVIAPreviewConfig.sStartX;
 
-                while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
+                using (Pen lPen = new Pen(Color.Black, 0.5f))
                 {
-                    double lCurYAlveoles = lCenterY;
-                    bool lNeedMoreY = true;
-                    for (int i = 0; i < 6 && lNeedMoreY != false; i++)
+                    while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
                     {
-                        double lTmpX = lCurX;
-                        // Even rows are offset by one cell so that the cells interlock.
-                        if (i % 2 == 0)
+                        double lCurYAlveoles = lCenterY;
+                        bool lNeedMoreY = true;
+                        for (int i = 0; i < 6 && lNeedMoreY != false; i++)
                         {
-                            lTmpX += lNbrLinesWidth;
-                        }
+                            double lTmpX = lCurX;
+                            // Even rows are offset by one cell so that the cells interlock.
+                            if (i % 2 == 0)
+                            {
+                                lTmpX += lNbrLinesWidth;
+                            }
 
-                        if (ElmeBex.Maths.FHDouble.IsLowerOrEqual(lCurYAlveoles, startY + lLayerCalcThickness, 1e-06))
-                        {
-                            PointF lStart = new PointF((float)lTmpX, (float)lCurYAlveoles);
-                            PointF lEnd = new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles);
-                            inGraphics.DrawLine(new Pen(Color.Black, 0.5f), lStart, lEnd);
-                        }
-                        else
-                        {
-                            lNeedMoreY = false;
-                        }
+                            if (ElmeBex.Maths.FHDouble.IsLowerOrEqual(lCurYAlveoles, startY + lLayerCalcThickness, 1e-06))
+                            {
+                                PointF lStart = new PointF((float)lTmpX, (float)lCurYAlveoles);
+                                PointF lEnd = new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles);
+                                inGraphics.DrawLine(lPen, lStart, lEnd);
+                            }
+                            else
+                            {
+                                lNeedMoreY = false;
+                            }
 
-                        double lTmpEndY = lCurYAlveoles + BRIVAVIAPreviewConfig.sAlveolesWidth;
-                        inGraphics.DrawLine(new Pen(Color.Black, 0.5f),
-                            new PointF((float)lTmpX - BRIVAVIAPreviewConfig.sAlveolesDeltaX, (float)lTmpEndY),
-                            new PointF((float)lTmpX, (float)lCurYAlveoles));
-                        inGraphics.DrawLine(new Pen(Color.Black, 0.5f),
-                            new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles),
-                            new PointF((float)(lTmpX + lNbrLinesWidth), (float)lTmpEndY));
-                        lCurYAlveoles += BRIVAVIAPreviewConfig.sAlveolesWidth;
+                            double lTmpEndY = lCurYAlveoles + BRIVAVIAPreviewConfig.sAlveolesWidth;
+                            inGraphics.DrawLine(lPen,
+                                new PointF((float)lTmpX - BRIVAVIAPreviewConfig.sAlveolesDeltaX, (float)lTmpEndY),
+                                new PointF((float)lTmpX, (float)lCurYAlveoles));
+                            inGraphics.DrawLine(lPen,
+                                new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles),
+                                new PointF((float)(lTmpX + lNbrLinesWidth), (float)lTmpEndY));
+                            lCurYAlveoles += BRIVAVIAPreviewConfig.sAlveolesWidth;
+                        }
+                        // Each pass covers two cells, because odd and even rows are offset.
+                        lCurX += lNbrLinesWidth * 2;
                     }
-                    // Each pass covers two cells, because odd and even rows are offset.
-                    lCurX += lNbrLinesWidth * 2;
                 }
             }
             else if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kVoile)
@@ -1027,15 +1033,15 @@ namespace BRIVAVIA
                     // Each step draws three parallel slanted strokes at fixed pixel offsets of 0,
                     // 7 and 14. Their spacing therefore does not scale with the preview.
                     PointF lEnd = new PointF((float)lCurX + 5, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lStart = new PointF((float)lCurX + 7, (float)lCurY);
                     lEnd = new PointF((float)lCurX + 12, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lStart = new PointF((float)lCurX + 14, (float)lCurY);
                     lEnd = new PointF((float)lCurX + 19, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lCurX += (float)lNbrLinesWidth;
                 }
@@ -1051,11 +1057,11 @@ namespace BRIVAVIA
                 {
                     PointF lStart = new PointF((float)lCurX, (float)lCurY);
                     PointF lEnd = new PointF((float)lCurX + 5, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lStart = new PointF((float)lCurX, (float)lCurEndY);
                     lEnd = new PointF((float)lCurX + 5, (float)lCurY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lCurX += (float)lNbrLinesWidth;
                 }
@@ -1075,7 +1081,7 @@ namespace BRIVAVIA
                         float lDelta = lYRowCount % 2 == 0 ? 0 : 2;
 
                         inGraphics.FillRectangle(Brushes.Black, (float)lCurX + lDelta, (float)lCurY, 1, 1);
-                        inGraphics.DrawLine(new Pen(Color.Black, 1.0f), new PointF((float)lCurX, (float)lCurY), new PointF((float)lCurX, (float)lCurY));
+                        inGraphics.DrawLine(Pens.Black, new PointF((float)lCurX, (float)lCurY), new PointF((float)lCurX, (float)lCurY));
 
                         lCurX += lXStepInPoints;
                     }
