@@ -486,6 +486,8 @@ namespace BRIVAVIA
 
 
             // Layer Thermo réactif interieur - partie 1
+            // Its thickness is part of the interior lining's total, read with the cladding below.
+            double lInternalIsolantThickness = 0;
             {
                 string sResistanceThermiquePartie1 = inSolution.GetPropertyValue("83CB69D0-65D8-4FBD-8BB8-9E30D9B2E469"); // lis_M2_C_W_1
                 string sResistanceThermiquePartie1Epaisseur = inSolution.GetPropertyValue("78BDF282-588F-466C-8B37-6CAF10008BD5"); // e1
@@ -511,6 +513,7 @@ namespace BRIVAVIA
                         brivaviaMaterial.RvtFunctionAssignment = MaterialFunctionAssignment.Structure;
                         result.Add(brivaviaMaterial);
                         nbInter++;
+                        lInternalIsolantThickness = thermicConductivity;
                     }
 
 
@@ -546,23 +549,29 @@ namespace BRIVAVIA
                         BRIVAVIAMaterial brivaviaMaterial = new BRIVAVIAMaterial();
                         brivaviaMaterial.GabaritName = @"";
                         // This extra layer fills the gap between the total thickness and the
-                        // cladding thickness. For example, a total of 63 with cladding of 26 gives
-                        // 37 mm.
-                        brivaviaMaterial.Thickness = epaisseurTotale - epaisseurParement;
+                        // cladding thickness, less the interior insulation that sits in it. For
+                        // example, a total of 63 with cladding of 26 gives 37 mm. Without a gap,
+                        // no layer is added.
+                        brivaviaMaterial.Thickness = epaisseurTotale - epaisseurParement - lInternalIsolantThickness;
                         brivaviaMaterial.ThermicConductivity = 0;
                         brivaviaMaterial.RvtFunctionAssignment = MaterialFunctionAssignment.Substrate;
-                        result.Add(brivaviaMaterial);
-                        nbInter++;
+                        if (FHDouble.IsHigher(brivaviaMaterial.Thickness, 0))
+                        {
+                            result.Add(brivaviaMaterial);
+                            nbInter++;
+                        }
                     }
 
 
                     BRIVAVIAMaterial brivaviaMaterialP = new BRIVAVIAMaterial();
                     // The type string is read as a sheet count in its first character and a
-                    // material name from index 2 on. For example, "2 BA13" gives 2 sheets of BA13.
-                    // A string shorter than two characters makes Substring throw.
+                    // material name from index 2 on. For example, "2 BA13" gives 2 sheets of BA13;
+                    // a first character that is not a digit counts as one sheet. A string shorter
+                    // than two characters makes Substring throw.
                     string sType = typeParement.Substring(0, 1);
                     int iNb = 1;
-                    int.TryParse(sType, out iNb);
+                    if (!int.TryParse(sType, out iNb))
+                        iNb = 1;
 
                     string sMatName = typeParement.Substring(2);
                     
@@ -588,6 +597,7 @@ namespace BRIVAVIA
                     brivaviaMaterialP.Thickness = epaisseurParement / iNb;
                     brivaviaMaterialP.RvtFunctionAssignment = MaterialFunctionAssignment.Substrate;
                     result.Add(brivaviaMaterialP);
+                    nbInter++;
 
                     // Only a count of 2 adds a second, identical sheet layer.
                     if (iNb == 2)
@@ -725,7 +735,8 @@ namespace BRIVAVIA
 
                     string sType = typeParement.Substring(0, 1);
                     int iNb = 1;
-                    int.TryParse(sType, out iNb);
+                    if (!int.TryParse(sType, out iNb))
+                        iNb = 1;
 
                     string sMatName = typeParement.Substring(2);
                     // Spaces are removed and the name is lowercased, so "BA 15 F" and "ba15f" both
@@ -859,7 +870,8 @@ namespace BRIVAVIA
 
                     string sType = typeParement.Substring(0, 1);
                     int iNb = 1;
-                    int.TryParse(sType, out iNb);
+                    if (!int.TryParse(sType, out iNb))
+                        iNb = 1;
 
                     string sMatName = typeParement.Substring(2);
                     sMatName = sMatName.Replace(" ", "");
@@ -947,106 +959,110 @@ namespace BRIVAVIA
 
             // Opens the gabarit file
             FHLog.LogMessage("Open Gabarit File", new FHParameter("Gabarit Path", gabaritPath));
-            // The template is opened as a separate document. It must reach the final Close call,
-            // or it stays open in the session.
+            // The template is opened as a separate document. It is closed in the finally block
+            // below, even when a step throws, so it never stays open in the session.
             Document gabaritRvtDocument = RvtDocument.Application.OpenDocumentFile(gabaritPath);
-            FHRevitDocument gabaritDoc = new FHRevitDocument(gabaritRvtDocument);
-            List<Material> gabaritDocMaterials = gabaritDoc.FindAllElements<Material>(BuiltInCategory.OST_Materials);
-            FHLog.LogMessage("Get list of materials in gabarit document", new FHParameter("Materials number", gabaritDocMaterials.Count.ToString()));
-
-
-            FHLog.LogMessage("Get list of materials to create");
-            int nbInter = 0;
-            int nbExter = 0;
-            List<BRIVAVIAMaterial> newSolutionMaterials = GetSolutionMaterials(inSolution, out nbInter, out nbExter);
-
-            // Materials are created in the template, not in this document, so they can be copied
-            // over with their thermal assets in a single CopyElements call.
-            using (FHTransaction tr = new FHTransaction(gabaritRvtDocument, "Create Materials", true))
+            try
             {
-                tr.Start();
-                foreach (BRIVAVIAMaterial brivaviaMaterial in newSolutionMaterials)
+                FHRevitDocument gabaritDoc = new FHRevitDocument(gabaritRvtDocument);
+                List<Material> gabaritDocMaterials = gabaritDoc.FindAllElements<Material>(BuiltInCategory.OST_Materials);
+                FHLog.LogMessage("Get list of materials in gabarit document", new FHParameter("Materials number", gabaritDocMaterials.Count.ToString()));
+
+
+                FHLog.LogMessage("Get list of materials to create");
+                int nbInter = 0;
+                int nbExter = 0;
+                List<BRIVAVIAMaterial> newSolutionMaterials = GetSolutionMaterials(inSolution, out nbInter, out nbExter);
+
+                // Materials are created in the template, not in this document, so they can be copied
+                // over with their thermal assets in a single CopyElements call.
+                using (FHTransaction tr = new FHTransaction(gabaritRvtDocument, "Create Materials", true))
                 {
-                    // Layers whose template name is not found in the template are skipped here.
-                    // They get no material in GenerateRvtLayers.
-                    Material gabaritDocMat = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.GabaritName);
-
-
-                    if (gabaritDocMat != null)
+                    tr.Start();
+                    foreach (BRIVAVIAMaterial brivaviaMaterial in newSolutionMaterials)
                     {
-                        Material thisDocMaterial = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.ToString());
+                        // Layers whose template name is not found in the template are skipped here.
+                        // They get no material in GenerateRvtLayers.
+                        Material gabaritDocMat = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.GabaritName);
 
-                        // A material is created only if neither the template nor this document
-                        // already has one with the suffixed name. When this document already has
-                        // it, nothing is copied, and the existing material is found by name later.
-                        if (thisDocMaterial == null && materials.Find(x => x.Name == brivaviaMaterial.ToString()) == null)
+
+                        if (gabaritDocMat != null)
                         {
-                            // Le matériaux n'existe pas dans le document en cours, on est besoin de le creer
+                            Material thisDocMaterial = gabaritDocMaterials.Find(x => x.Name == brivaviaMaterial.ToString());
 
-                            thisDocMaterial = gabaritDocMat.Duplicate(brivaviaMaterial.ToString());
-                            gabaritDocMaterials.Add(thisDocMaterial);
-                            if (!FHDouble.IsZero(brivaviaMaterial.ThermicConductivity))
+                            // A material is created only if neither the template nor this document
+                            // already has one with the suffixed name. When this document already has
+                            // it, nothing is copied, and the existing material is found by name later.
+                            if (thisDocMaterial == null && materials.Find(x => x.Name == brivaviaMaterial.ToString()) == null)
                             {
-                                // The thermal asset is copied instead of edited, because the
-                                // duplicated material still shares its asset with the template
-                                // material. Editing it would also change the source.
-                                PropertySetElement propSetElem = gabaritRvtDocument.GetElement(thisDocMaterial.ThermalAssetId) as PropertySetElement;
-                                if (propSetElem != null)
+                                // Le matériaux n'existe pas dans le document en cours, on est besoin de le creer
+
+                                thisDocMaterial = gabaritDocMat.Duplicate(brivaviaMaterial.ToString());
+                                gabaritDocMaterials.Add(thisDocMaterial);
+                                if (!FHDouble.IsZero(brivaviaMaterial.ThermicConductivity))
                                 {
-                                    ThermalAsset newThermalAsset = propSetElem.GetThermalAsset().Copy();
+                                    // The thermal asset is copied instead of edited, because the
+                                    // duplicated material still shares its asset with the template
+                                    // material. Editing it would also change the source.
+                                    PropertySetElement propSetElem = gabaritRvtDocument.GetElement(thisDocMaterial.ThermalAssetId) as PropertySetElement;
+                                    if (propSetElem != null)
+                                    {
+                                        ThermalAsset newThermalAsset = propSetElem.GetThermalAsset().Copy();
 
-                                    newThermalAsset.Name = brivaviaMaterial.ToString();
+                                        newThermalAsset.Name = brivaviaMaterial.ToString();
 
-                                    // The conductivity is stored in W/(m·K) and converted to Revit
-                                    // internal units before it is assigned.
-                                    newThermalAsset.ThermalConductivity = UnitUtils.ConvertToInternalUnits(brivaviaMaterial.ThermicConductivity, UnitTypeId.WattsPerMeterKelvin);
+                                        // The conductivity is stored in W/(m·K) and converted to Revit
+                                        // internal units before it is assigned.
+                                        newThermalAsset.ThermalConductivity = UnitUtils.ConvertToInternalUnits(brivaviaMaterial.ThermicConductivity, UnitTypeId.WattsPerMeterKelvin);
 
-                                    Element newTempAssestPropSetElem = PropertySetElement.Create(thisDocMaterial.Document, newThermalAsset);
+                                        Element newTempAssestPropSetElem = PropertySetElement.Create(thisDocMaterial.Document, newThermalAsset);
 
-                                    thisDocMaterial.ThermalAssetId = newTempAssestPropSetElem.Id;
+                                        thisDocMaterial.ThermalAssetId = newTempAssestPropSetElem.Id;
+                                    }
                                 }
                             }
-                        }
 
 
-                        if (thisDocMaterial != null)
-                        {
-                            // Only materials found or created in the template are copied. A
-                            // material that already exists in this document stays null and is not
-                            // added.
-                            rvtDuplicateMaterialNames.Add(thisDocMaterial.Id);
+                            if (thisDocMaterial != null)
+                            {
+                                // Only materials found or created in the template are copied. A
+                                // material that already exists in this document stays null and is not
+                                // added.
+                                rvtDuplicateMaterialNames.Add(thisDocMaterial.Id);
+                            }
                         }
                     }
+                    tr.Commit();
                 }
-                tr.Commit();
+
+
+                if (rvtDuplicateMaterialNames.Count > 0)
+                {
+                    FHLog.LogMessage("Copy Elements to current document");
+                    CopyPasteOptions opt = new CopyPasteOptions();
+                    // On a name clash, the materials already in this document are kept and the
+                    // template copies are dropped.
+                    opt.SetDuplicateTypeNamesHandler(new BRIVAVIADuplicateTypeNamesHandler());
+                    ICollection<ElementId> newIds = ElementTransformUtils.CopyElements(
+                        gabaritRvtDocument,
+                        rvtDuplicateMaterialNames,
+                        RvtDocument,
+                        Transform.Identity,
+                        opt);
+
+                    // The call throws if the copy produced no new elements.
+                    FHException.ThrowIfFalse(newIds.Count > 0, "ImportMAterialsFromGabarit : cannot copy elements");
+                }
+                else
+                {
+                    FHLog.LogMessage("No need to copy elements");
+                }
             }
-
-
-            if (rvtDuplicateMaterialNames.Count > 0)
+            finally
             {
-                FHLog.LogMessage("Copy Elements to current document");
-                CopyPasteOptions opt = new CopyPasteOptions();
-                // On a name clash, the materials already in this document are kept and the
-                // template copies are dropped.
-                opt.SetDuplicateTypeNamesHandler(new BRIVAVIADuplicateTypeNamesHandler());
-                ICollection<ElementId> newIds = ElementTransformUtils.CopyElements(
-                    gabaritRvtDocument,
-                    rvtDuplicateMaterialNames,
-                    RvtDocument,
-                    Transform.Identity,
-                    opt);
-
-                // The call throws if the copy produced no new elements.
-                FHException.ThrowIfFalse(newIds.Count > 0, "ImportMAterialsFromGabarit : cannot copy elements");
+                // Closing with false discards the materials created in the template.
+                gabaritRvtDocument.Close(false);
             }
-            else
-            {
-                FHLog.LogMessage("No need to copy elements");
-            }
-
-
-            // Closing with false discards the materials created in the template.
-            gabaritRvtDocument.Close(false);
         }
 
         public class BRIVAVIADuplicateTypeNamesHandler : IDuplicateTypeNamesHandler

@@ -474,11 +474,10 @@ namespace BRIVAVIA
 
             // isolant intérieur //
             string lInternalIsolantThickness = inSolution.GetPropertyValue("83CB69D0-65D8-4FBD-8BB8-9E30D9B2E469");
-            // The text "0" is excluded here so that an explicit zero insulation falls through to
-            // the internal counter-frame branch. A value such as "0.0" gets past this test, but it
-            // is then dropped by the IsZero check, and in that case no counter-frame is drawn
-            // either.
-            if (!string.IsNullOrEmpty(lInternalIsolantThickness) && lInternalIsolantThickness != "0")
+            // A zero value, written "0" or "0.0", is excluded here so that an explicit zero
+            // insulation falls through to the internal counter-frame branch.
+            if (!string.IsNullOrEmpty(lInternalIsolantThickness)
+                && !(ElmeBex.Maths.FHDouble.FromString(lInternalIsolantThickness, out double lZeroValue) && ElmeBex.Maths.FHDouble.IsZero(lZeroValue, 1e-06)))
             {
                 double lInternalIsolantValue = 0.0;
                 FHException.ThrowIfFalse(ElmeBex.Maths.FHDouble.FromString(lInternalIsolantThickness, out lInternalIsolantValue),
@@ -749,53 +748,54 @@ namespace BRIVAVIA
         /// </summary>
         public static System.Windows.Media.ImageSource GeneratePreview(BRIVAVIASolution inSolution)
         {
-            Bitmap lBitmap = new Bitmap(BRIVAVIAPreviewConfig.sImgWidth, BRIVAVIAPreviewConfig.sImgHeight);
-
-            using (Graphics g = Graphics.FromImage(lBitmap))
+            using (Bitmap lBitmap = new Bitmap(BRIVAVIAPreviewConfig.sImgWidth, BRIVAVIAPreviewConfig.sImgHeight))
             {
-                g.SmoothingMode = SmoothingMode.HighQuality;
-
-                // Big border
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY);
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY);
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY);
-                g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY);
-                // -------------------- //
-
-                List<BRIVAVIAParoisLayer> lLayers = GetParoisLayers(inSolution);
-
-                double lTotalThickness = 0.0;
-
-                // With no layers, only the red frame is returned.
-                if (lLayers.Count == 0)
+                using (Graphics g = Graphics.FromImage(lBitmap))
                 {
-                    return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
-                }
-                else
-                {
-                    foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                    g.SmoothingMode = SmoothingMode.HighQuality;
+
+                    // Big border
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY);
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sStartY, BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY);
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sEndX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY);
+                    g.DrawLine(new Pen(Color.Red, 2.0f), BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sEndY, BRIVAVIAPreviewConfig.sStartX, BRIVAVIAPreviewConfig.sStartY);
+                    // -------------------- //
+
+                    List<BRIVAVIAParoisLayer> lLayers = GetParoisLayers(inSolution);
+
+                    double lTotalThickness = 0.0;
+
+                    // With no layers, only the red frame is returned.
+                    if (lLayers.Count == 0)
                     {
-                        lTotalThickness += lLayer.mThickness;
+                        return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
                     }
-
-                    // This guards the division below. A list made only of zero-thickness layers
-                    // would otherwise give an infinite ratio.
-                    FHException.ThrowIfFalse(!ElmeBex.Maths.FHDouble.IsZero(lTotalThickness, 1e-06),
-                        "BRIVAVIASolutionPreviewManager.GeneratePreview : solution thickness has 0 width");
-
-
-                    double lRatioThickness = BRIVAVIAPreviewConfig.sSolutionHeight / lTotalThickness;
-                    // Each layer returns the y position where the next one starts, so the order of
-                    // the list is the top-to-bottom order of the drawing.
-                    int lCurPosOfParoi = BRIVAVIAPreviewConfig.sStartY;
-                    foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                    else
                     {
-                        lCurPosOfParoi = DrawOneLayer(g, lLayer, lCurPosOfParoi, lRatioThickness);
+                        foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                        {
+                            lTotalThickness += lLayer.mThickness;
+                        }
+
+                        // This guards the division below. A list made only of zero-thickness layers
+                        // would otherwise give an infinite ratio.
+                        FHException.ThrowIfFalse(!ElmeBex.Maths.FHDouble.IsZero(lTotalThickness, 1e-06),
+                            "BRIVAVIASolutionPreviewManager.GeneratePreview : solution thickness has 0 width");
+
+
+                        double lRatioThickness = BRIVAVIAPreviewConfig.sSolutionHeight / lTotalThickness;
+                        // Each layer returns the y position where the next one starts, so the order of
+                        // the list is the top-to-bottom order of the drawing.
+                        int lCurPosOfParoi = BRIVAVIAPreviewConfig.sStartY;
+                        foreach (BRIVAVIAParoisLayer lLayer in lLayers)
+                        {
+                            lCurPosOfParoi = DrawOneLayer(g, lLayer, lCurPosOfParoi, lRatioThickness);
+                        }
                     }
                 }
+
+                return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
             }
-
-            return ElmeBex.UI.Tools.FHBitmapToImageSourceConverter.BitmapToBitmapSource(lBitmap);
         }
 
         static private void DrawOssature(System.Drawing.Graphics inGraphics,
@@ -895,8 +895,8 @@ namespace BRIVAVIA
                 (int)lLayerCalcThickness);
 
             // The layer height is truncated to an int before being added, so this edge matches the
-            // filled rectangle exactly. The returned position and the tooltip mapping use the
-            // untruncated ratio, so the two drift apart slightly from layer to layer.
+            // filled rectangle exactly. The tooltip mapping uses the untruncated ratio, so the two
+            // drift apart by less than a pixel per layer.
             endY = startY + ((int)lLayerCalcThickness);
 
             if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kIsolantType)
@@ -915,13 +915,13 @@ namespace BRIVAVIA
                     // The upper arc spans a quarter of the band height and the lower arc is offset
                     // by half a wave. Together with the two slanted lines this draws one zigzag
                     // wave of insulation per step.
-                    inGraphics.DrawArc(new Pen(Brushes.Black), (int)lCurX, (int)startY, (int)lNbrOscillations, (int)((endY - startY) / 4), 0, -180);
-                    inGraphics.DrawArc(new Pen(Brushes.Black), (int)(lCurX + lNbrOscillations / 2.0), (int)(endY - ((endY - startY) / 4)), (int)lNbrOscillations, (int)((endY - startY) / 4), 0, 180);
+                    inGraphics.DrawArc(Pens.Black, (int)lCurX, (int)startY, (int)lNbrOscillations, (int)((endY - startY) / 4), 0, -180);
+                    inGraphics.DrawArc(Pens.Black, (int)(lCurX + lNbrOscillations / 2.0), (int)(endY - ((endY - startY) / 4)), (int)lNbrOscillations, (int)((endY - startY) / 4), 0, 180);
 
-                    inGraphics.DrawLine(new Pen(Brushes.Black),
+                    inGraphics.DrawLine(Pens.Black,
                         new PointF((float)(lCurX + lNbrOscillations), (float)(startY + ((endY - startY) / 8))),
                         new PointF((float)(lCurX + lNbrOscillations / 2.0), (float)(endY - ((endY - startY) / 8))));
-                    inGraphics.DrawLine(new Pen(Brushes.Black),
+                    inGraphics.DrawLine(Pens.Black,
                         new PointF((float)(lCurX), (float)(startY + ((endY - startY) / 8))),
                         new PointF((float)(lCurX + lNbrOscillations / 2.0), (float)(endY - ((endY - startY) / 8))));
 
@@ -942,9 +942,9 @@ namespace BRIVAVIA
                 {
                     PointF lStart = new PointF((float)lX, (float)lCurY);
                     PointF lEnd = new PointF((float)lX - (float)lRatioX * 2, (float)lCurY + (float)lLayerCalcThickness);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
                     lEnd = new PointF((float)lX + (float)lRatioX * 2, (float)lCurY + (float)lLayerCalcThickness);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
                 }
             }
             else if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kAntiRainType
@@ -961,12 +961,15 @@ namespace BRIVAVIA
 
                 double lCurX = BRIVAVIAPreviewConfig.sStartX;
 
-                while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
+                using (Pen lPen = new Pen(Color.White, 2.0f))
                 {
-                    PointF lStart = new PointF((float)lCurX, (float)lCurY);
-                    PointF lEnd = new PointF((float)lCurX + (float)lNbrLinesWidth / 2, (float)lCurY);
-                    inGraphics.DrawLine(new Pen(Color.White, 2.0f), lStart, lEnd);
-                    lCurX += (float)lNbrLinesWidth;
+                    while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
+                    {
+                        PointF lStart = new PointF((float)lCurX, (float)lCurY);
+                        PointF lEnd = new PointF((float)lCurX + (float)lNbrLinesWidth / 2, (float)lCurY);
+                        inGraphics.DrawLine(lPen, lStart, lEnd);
+                        lCurX += (float)lNbrLinesWidth;
+                    }
                 }
             }
             else if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kITEType)
@@ -977,41 +980,44 @@ namespace BRIVAVIA
                 double lNbrLinesWidth = BRIVAVIAPreviewConfig.sAlveolesDeltaX + BRIVAVIAPreviewConfig.sAlveolesWidth;
                 double lCurX = BRIVAVIAPreviewConfig.sStartX;
 
-                while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
+                using (Pen lPen = new Pen(Color.Black, 0.5f))
                 {
-                    double lCurYAlveoles = lCenterY;
-                    bool lNeedMoreY = true;
-                    for (int i = 0; i < 6 && lNeedMoreY != false; i++)
+                    while (ElmeBex.Maths.FHDouble.IsLower(lCurX, BRIVAVIAPreviewConfig.sEndX, 1e-06))
                     {
-                        double lTmpX = lCurX;
-                        // Even rows are offset by one cell so that the cells interlock.
-                        if (i % 2 == 0)
+                        double lCurYAlveoles = lCenterY;
+                        bool lNeedMoreY = true;
+                        for (int i = 0; i < 6 && lNeedMoreY != false; i++)
                         {
-                            lTmpX += lNbrLinesWidth;
-                        }
+                            double lTmpX = lCurX;
+                            // Even rows are offset by one cell so that the cells interlock.
+                            if (i % 2 == 0)
+                            {
+                                lTmpX += lNbrLinesWidth;
+                            }
 
-                        if (ElmeBex.Maths.FHDouble.IsLowerOrEqual(lCurYAlveoles, startY + lLayerCalcThickness, 1e-06))
-                        {
-                            PointF lStart = new PointF((float)lTmpX, (float)lCurYAlveoles);
-                            PointF lEnd = new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles);
-                            inGraphics.DrawLine(new Pen(Color.Black, 0.5f), lStart, lEnd);
-                        }
-                        else
-                        {
-                            lNeedMoreY = false;
-                        }
+                            if (ElmeBex.Maths.FHDouble.IsLowerOrEqual(lCurYAlveoles, startY + lLayerCalcThickness, 1e-06))
+                            {
+                                PointF lStart = new PointF((float)lTmpX, (float)lCurYAlveoles);
+                                PointF lEnd = new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles);
+                                inGraphics.DrawLine(lPen, lStart, lEnd);
+                            }
+                            else
+                            {
+                                lNeedMoreY = false;
+                            }
 
-                        double lTmpEndY = lCurYAlveoles + BRIVAVIAPreviewConfig.sAlveolesWidth;
-                        inGraphics.DrawLine(new Pen(Color.Black, 0.5f),
-                            new PointF((float)lTmpX - BRIVAVIAPreviewConfig.sAlveolesDeltaX, (float)lTmpEndY),
-                            new PointF((float)lTmpX, (float)lCurYAlveoles));
-                        inGraphics.DrawLine(new Pen(Color.Black, 0.5f),
-                            new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles),
-                            new PointF((float)(lTmpX + lNbrLinesWidth), (float)lTmpEndY));
-                        lCurYAlveoles += BRIVAVIAPreviewConfig.sAlveolesWidth;
+                            double lTmpEndY = lCurYAlveoles + BRIVAVIAPreviewConfig.sAlveolesWidth;
+                            inGraphics.DrawLine(lPen,
+                                new PointF((float)lTmpX - BRIVAVIAPreviewConfig.sAlveolesDeltaX, (float)lTmpEndY),
+                                new PointF((float)lTmpX, (float)lCurYAlveoles));
+                            inGraphics.DrawLine(lPen,
+                                new PointF((float)lTmpX + BRIVAVIAPreviewConfig.sAlveolesWidth, (float)lCurYAlveoles),
+                                new PointF((float)(lTmpX + lNbrLinesWidth), (float)lTmpEndY));
+                            lCurYAlveoles += BRIVAVIAPreviewConfig.sAlveolesWidth;
+                        }
+                        // Each pass covers two cells, because odd and even rows are offset.
+                        lCurX += lNbrLinesWidth * 2;
                     }
-                    // Each pass covers two cells, because odd and even rows are offset.
-                    lCurX += lNbrLinesWidth * 2;
                 }
             }
             else if (inLayer.mFillType == BRIVAVIAParoisLayer.FillType.kVoile)
@@ -1027,15 +1033,15 @@ namespace BRIVAVIA
                     // Each step draws three parallel slanted strokes at fixed pixel offsets of 0,
                     // 7 and 14. Their spacing therefore does not scale with the preview.
                     PointF lEnd = new PointF((float)lCurX + 5, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lStart = new PointF((float)lCurX + 7, (float)lCurY);
                     lEnd = new PointF((float)lCurX + 12, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lStart = new PointF((float)lCurX + 14, (float)lCurY);
                     lEnd = new PointF((float)lCurX + 19, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lCurX += (float)lNbrLinesWidth;
                 }
@@ -1051,11 +1057,11 @@ namespace BRIVAVIA
                 {
                     PointF lStart = new PointF((float)lCurX, (float)lCurY);
                     PointF lEnd = new PointF((float)lCurX + 5, (float)lCurEndY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lStart = new PointF((float)lCurX, (float)lCurEndY);
                     lEnd = new PointF((float)lCurX + 5, (float)lCurY);
-                    inGraphics.DrawLine(new Pen(Color.Black, 1.0f), lStart, lEnd);
+                    inGraphics.DrawLine(Pens.Black, lStart, lEnd);
 
                     lCurX += (float)lNbrLinesWidth;
                 }
@@ -1075,7 +1081,7 @@ namespace BRIVAVIA
                         float lDelta = lYRowCount % 2 == 0 ? 0 : 2;
 
                         inGraphics.FillRectangle(Brushes.Black, (float)lCurX + lDelta, (float)lCurY, 1, 1);
-                        inGraphics.DrawLine(new Pen(Color.Black, 1.0f), new PointF((float)lCurX, (float)lCurY), new PointF((float)lCurX, (float)lCurY));
+                        inGraphics.DrawLine(Pens.Black, new PointF((float)lCurX, (float)lCurY), new PointF((float)lCurX, (float)lCurY));
 
                         lCurX += lXStepInPoints;
                     }
@@ -1090,11 +1096,9 @@ namespace BRIVAVIA
                 DrawOssature(inGraphics, inRatioThickness, startY, endY, inLayer);
             }
 
-            // Returns one pixel past the truncated bottom edge, so each next layer starts one
-            // pixel lower. That is a one-pixel gap per layer, and it adds up: with eight layers
-            // the last band ends about eight pixels below what the thickness ratio alone would
-            // give.
-            return ((int)endY) + 1;
+            // Returns the truncated bottom edge, where the next layer starts, so no gap is left
+            // between the bands.
+            return (int)endY;
         }
     }
 }

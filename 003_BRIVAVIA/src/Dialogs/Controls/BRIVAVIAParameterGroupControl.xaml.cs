@@ -41,6 +41,7 @@ namespace BRIVAVIA.Dialogs.Controls
             AllParameters.Clear();
             AllRadioButtonsParameters.Clear();
             stack_parameters.Children.Clear();
+            ToolGrid.Children.Clear();
         }
         /// <summary>
         /// True as soon as any one parameter reports a change; an empty group reports false.
@@ -59,7 +60,7 @@ namespace BRIVAVIA.Dialogs.Controls
         public BRIVAVIAConfiguration.BRIVAVIAParameterGroup BRIVAVIAParameterGroup;
         /// <summary>
         /// Rebuilds the panel from scratch, so calling it again replaces the previous parameter
-        /// controls in the stack panel.
+        /// controls in the stack panel and the previous buttons in the tool grid.
         /// </summary>
         public void SetData(BRIVAVIAConfiguration.BRIVAVIAParameterGroup inGroup)
         {
@@ -75,8 +76,8 @@ namespace BRIVAVIA.Dialogs.Controls
                 stack_parameters.VerticalAlignment = System.Windows.VerticalAlignment.Top;
             }
 
-            // Counts only accepted parameters, so the first one that SetData accepts gets the
-            // checked radio button, even if it is not exclusive.
+            // Counts only accepted exclusive parameters, so the first exclusive one that SetData
+            // accepts gets the checked radio button, even after non-exclusive ones.
             int i = 0;
             foreach (BRIVAVIAConfiguration.BRIVAVIAParameter BRIVAVIAParam in inGroup.Parameters)
             {
@@ -114,6 +115,7 @@ namespace BRIVAVIA.Dialogs.Controls
                         rb.Margin = new Thickness(0, 10, 0, 0);
 
                         AllRadioButtonsParameters.Add(rb);
+                        i++;
                     }
                     else
                     {
@@ -129,9 +131,6 @@ namespace BRIVAVIA.Dialogs.Controls
                     b.BorderBrush = Brushes.Black;
                     b.Margin = new Thickness(16, 16, 16, 16);
                     stack_parameters.Children.Add(b);
-
-
-                    i++;
                 }
             }
 
