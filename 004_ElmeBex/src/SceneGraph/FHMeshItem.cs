@@ -158,9 +158,6 @@ namespace ElmeBex.SceneGraph
                     sc.ScR = sc.ScG = 0f;
                     SolidColorBrush scb = new SolidColorBrush(sc);
                     EmissiveMaterial specularMaterial = new EmissiveMaterial(scb);
-                    SolidColorBrush dcb = new SolidColorBrush();
-                    dcb.Color = Color.FromRgb(255, 0, 0);
-                    DiffuseMaterial diffuseMaterial = new DiffuseMaterial(dcb);
                     mFrontShaderMaterials.Children.Add(specularMaterial);
                     mGeometry.Material = mFrontShaderMaterials;
                 }

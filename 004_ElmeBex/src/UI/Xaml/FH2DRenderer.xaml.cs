@@ -63,9 +63,6 @@ namespace ElmeBex.UI.Xaml
         private List<FH2DPoint> mPoints = null;
         //FH2DBoundingBox containing the points list
         private FH2DBoundingBox mScene = null;
-        //TESTING IMAGE SIZE
-        private int mImgWidth = 1024;
-        private int mImgHeight = 1024;
         /// <summary>
         /// Zoom limits are percentages of the view distance: 40 means 0.4 and 400 means 4.0.
         /// </summary>
@@ -103,6 +100,7 @@ namespace ElmeBex.UI.Xaml
             // positions inside it.
             Bitmap bmp = new Bitmap((int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
             using (Graphics g = Graphics.FromImage(bmp))
+            using (Pen lPen = new Pen(Brushes.Red, 8))
             {
                 g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
                 // Each pass draws the segment from point i to i+1; with fewer than two points
@@ -111,8 +109,7 @@ namespace ElmeBex.UI.Xaml
                 {
                     FH2DPoint pt1 = this.m2DRdrUtil.WorldToScreen(this.mPoints[i], (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
                     FH2DPoint pt2 = this.m2DRdrUtil.WorldToScreen(this.mPoints[i + 1], (int)this.mGridContent.ActualWidth, (int)this.mGridContent.ActualHeight);
-                    using (Pen lPen = new Pen(Brushes.Red, 8))
-                        g.DrawLine(lPen, new System.Drawing.PointF((float)pt1.X, (float)pt1.Y), new System.Drawing.PointF((float)pt2.X, (float)pt2.Y));
+                    g.DrawLine(lPen, new System.Drawing.PointF((float)pt1.X, (float)pt1.Y), new System.Drawing.PointF((float)pt2.X, (float)pt2.Y));
                 }
             }
 
